@@ -1,0 +1,20 @@
+/*
+ * Fixed one-cell grid steps stored as Vector2 values, where y of 1 is up and x of 1 is right; the
+ * diagonals combine both, as UpRight does with (1, 1).
+ */
+using UnityEngine;
+
+class CardinalDirection
+{
+
+    public static readonly Vector2 Up = new Vector2(0, 1);
+    public static readonly Vector2 Down = new Vector2(0, -1);
+    public static readonly Vector2 Right = new Vector2(1, 0);
+    public static readonly Vector2 Left = new Vector2(-1, 0);
+
+
+    public static readonly Vector2 UpRight = new Vector2(1, 1);
+    public static readonly Vector2 UpLeft = new Vector2(-1, 1);
+    public static readonly Vector2 DownRight = new Vector2(1, -1);
+    public static readonly Vector2 DownLeft = new Vector2(-1, -1);
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ExitGame : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

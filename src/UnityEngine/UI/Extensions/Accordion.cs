@@ -1,0 +1,33 @@
+/*
+ * Holds a vertical group's transition settings, either instant or tweened, with a duration that
+ * defaults to 0.3 seconds; the required components make Unity add a layout group, a size fitter
+ * and a toggle group.
+ */
+using UnityEngine.Events;
+
+namespace UnityEngine.UI.Extensions
+{
+    [RequireComponent(typeof(VerticalLayoutGroup), typeof(ContentSizeFitter), typeof(ToggleGroup))]
+    [AddComponentMenu("UI/Extensions/Accordion/Accordion Group")]
+	public class Accordion : MonoBehaviour {
+
+        public enum Transition { Instant, Tween }
+
+        [SerializeField]
+        private Transition m_Transition;
+
+        [SerializeField]
+        private float m_TransitionDuration = 0.3f;
+
+        public Transition transition
+        {
+            get { return m_Transition; }  set { m_Transition = value; }
+        }
+
+        public float transitionDuration
+        {
+            get { return m_TransitionDuration; }  set { m_TransitionDuration = value; }
+        }
+
+    }
+}
