@@ -1,0 +1,30 @@
+using TMPro;
+using UnityEngine;
+
+public class LocalizationLabels : MonoBehaviour
+{
+	public static LocalizationLabels Ins;
+
+	public TMP_FontAsset defaultFont;
+	public TMP_FontAsset chineseFont;
+
+	void Awake()
+	{
+		Ins = this;
+	}
+
+	// Chinese (language 5 and 6) needs the CJK font on the difficulty label
+	public void checkDiffLabel()
+	{
+		int _iter = DataManager.Ins.getIntValue(DataManager.KEY_LANG_ITER);
+
+		if (_iter == 5 || _iter == 6)
+		{
+			CharacterSelection.Ins.difficultyLabel.font = chineseFont;
+		}
+		else
+		{
+			CharacterSelection.Ins.difficultyLabel.font = defaultFont;
+		}
+	}
+}
