@@ -18,9 +18,10 @@ public static class Commands
 			return true;
 		switch (w[0]) {
 		case "tap":
-			Button b = FindActive<Button> (w.Length > 1 ? w[1] : "");
-			if (b == null || !Host.Click (b))
-				Host.Out.WriteLine ("nothing to tap: " + (w.Length > 1 ? w[1] : ""));
+			string name = w.Length > 1 ? w[1] : "";
+			Button b = FindActive<Button> (name);
+			if (b == null ? !TapLink (name) : !Host.Click (b))
+				Host.Out.WriteLine ("nothing to tap: " + name);
 			break;
 		case "draw":
 			List<Vector3> points = new List<Vector3> ();
@@ -88,6 +89,17 @@ public static class Commands
 		Input.SetMouse (points[points.Count - 1], false);
 	}
 
+	// A tap on a link of a text with <a href=NAME> links.
+	static bool TapLink (string name)
+	{
+		foreach (GameObject go in Host.AllObjects ()) {
+			UnityEngine.UI.Extensions.TextPic t = go.GetComponent<UnityEngine.UI.Extensions.TextPic> ();
+			if (t != null && go.activeInHierarchy && t.ClickHref (name))
+				return true;
+		}
+		return false;
+	}
+
 	static T FindActive<T> (string name) where T : Component
 	{
 		GameObject go = FindActiveObject (name);
@@ -104,6 +116,8 @@ public static class Commands
 
 	static string CardShape ()
 	{
+		if (SSManager.Ins != null && SSManager.Ins.isActive () && LevelManager.Ins.mValidNodes != null)
+			return string.Join (" ", LevelManager.Ins.mValidNodes) + " (soul strike dots)";
 		if (CardsManager.Ins == null || CardsManager.Ins.cCard == null || !CardsManager.Ins.cCard.gameObject.activeInHierarchy)
 			return null;
 		int[] shape = typeof (Card).GetField ("lineRendererPos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (CardsManager.Ins.cCard) as int[];
@@ -126,7 +140,10 @@ public static class Commands
 			TMP_Text tmp = go.GetComponent<TMP_Text> ();
 			Text t = go.GetComponent<Text> ();
 			Slider s = go.GetComponent<Slider> ();
-			if (tmp != null)
+			Image i = go.GetComponent<Button> () != null ? go.GetComponent<Image> () : null;
+			if (i != null && i.sprite != null && i.sprite.name != "")
+				text = "[" + i.sprite.name + "]";
+			else if (tmp != null)
 				text = tmp.text;
 			else if (t != null)
 				text = t.text;

@@ -111,6 +111,14 @@ namespace UnityEngine
 			Time.Reset ();
 			Input.Reset ();
 			DG.Tweening.DOTween.HostClear ();
+			UnityEngine.Advertisements.Advertisement.HostReset ();
+			UnityEngine.Analytics.Analytics.HostReset ();
+			UM_AdManager.HostReset ();
+			SA.Android.App.UM_GameServiceManager.HostReset ();
+			NativeDialogs.HostReset ();
+			CloudConnectorCore.HostReset ();
+			AudioSource.Played.Clear ();
+			EventSystem.current = null;
 			Quitted = gui = false;
 			Errors.Clear ();
 			GuiLog.Clear ();
