@@ -9,7 +9,7 @@ using TMPro;
 
 public static class Commands
 {
-	public const int FramesAfter = 30;
+	public const int FramesAfter = 10;
 
 	public static bool Run (string line)
 	{

@@ -89,6 +89,7 @@ public class MainMenuManager : MonoBehaviour
 
     void Start()
     {
+        Game.state = Game.S_MENUS;
 
 
         currGoldText.SetText(DataManager.Ins.getIntValue(DataManager.Ins.goldKey).ToString());
