@@ -140,9 +140,10 @@ public static class Commands
 			TMP_Text tmp = go.GetComponent<TMP_Text> ();
 			Text t = go.GetComponent<Text> ();
 			Slider s = go.GetComponent<Slider> ();
-			Image i = go.GetComponent<Button> () != null ? go.GetComponent<Image> () : null;
-			if (i != null && i.sprite != null && i.sprite.name != "")
-				text = "[" + i.sprite.name + "]";
+			Image i = go.GetComponent<Image> ();
+			Sprite sprite = i == null ? null : i.overrideSprite ?? i.sprite;
+			if (sprite != null && sprite.name != "")
+				text = "[" + sprite.name + "]";
 			else if (tmp != null)
 				text = tmp.text;
 			else if (t != null)
