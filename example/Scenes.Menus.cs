@@ -224,6 +224,7 @@ public static partial class Scenes
 		heroes.difficultyLabel = MText ("DifficultyLabel", choose.transform);
 		heroes.difficultyLabelPos = MAt ("DifficultyLabelPos", choose.transform, 540f, 750f).transform;
 		heroes.unlockBttn = Btn ("UnlockHeroButton", choose.transform, heroes.unlockCharacter).gameObject;
+		MText ("UnlockHeroLabel", heroes.unlockBttn.transform, "Unlock");
 		heroes.blackFade = Add<SpriteRenderer> ("HeroChangeFade", World);
 		heroes.whiteWithColor = new Color (1f, 1f, 1f, 1f);
 		heroes.mageColor = new Color (0.6f, 0.2f, 0.8f, 1f);
