@@ -96,6 +96,7 @@ public static partial class Scenes
 		a.AddState ("Attack", 0.6f, "Idle", (0.3f, "playAttkSnd"));
 		a.AddState ("Hit", 0.5f, "Idle", (0.05f, "playHitSnd"));
 		a.AddBranch ("Hit", "Dead", "Dead");
+		a.AddBranch ("Idle", "Dead", "Dead");  // killed while still running in, it dies once it stands
 		a.AddState ("Dead", 0.8f, null, (0.8f, "revive"));
 		a.defaultState = "Idle";
 		return a;

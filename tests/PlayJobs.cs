@@ -432,4 +432,22 @@ public class PlayJobs
 		Assert.False (rainbow.activeInHierarchy);
 		Assert.Empty (Host.Errors);
 	}
+	[Fact]
+	public void Job09_StoryGameLostAfterBase6PlaysPages5To9ThenTheResult ()
+	{
+		using Session s = Launch ();
+		s.Do ("wait 2", "tap StoryButton", "wait 1", "tap StorySkipButton", "wait 4");
+		PlayOn (s, sh => StoryManager.Ins.showStoryLevel6);
+		Assert.Equal (3, Game.c_Base);
+		Assert.True (Menu (s.Do ("wait 40", "show"), "ContinueMenu"));
+		s.Do ("tap ContinueCloseButton");
+		var pages = new System.Collections.Generic.List<string> ();
+		string shown;
+		for (int i = 0; i < 60 && !Menu (shown = s.Do ("wait 1", "show"), "ResultMenu"); i++)
+			if (Value (shown, "StoryTextUp") is string text && !pages.Contains (text))
+				pages.Add (text);
+		Assert.Equal (new[] { 5, 6, 7, 8, 9 }.Select (n => LocalizationManager.Ins.GetLocalizedValue ("STORY_DIALOG_" + n)), pages);
+		Assert.True (Menu (s.Show (), "ResultMenu"));
+		Assert.Empty (Host.Errors);
+	}
 }
