@@ -4,7 +4,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public bool orthographic { get; set; }
-		public float orthographicSize { get; set; } = 5;
 
 		// The enabled camera on an active object tagged MainCamera.
 		public static Camera main

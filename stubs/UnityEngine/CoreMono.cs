@@ -23,29 +23,12 @@ namespace UnityEngine
 			Host.invokes.RemoveAll (i => ReferenceEquals (i.owner, this) && i.method == methodName);
 		}
 
-		public bool IsInvoking (string methodName)
-		{
-			return Host.invokes.Exists (i => ReferenceEquals (i.owner, this) && i.method == methodName);
-		}
-
 		public Coroutine StartCoroutine (IEnumerator routine) { return Host.StartCoroutine (this, routine, null); }
 
 		public Coroutine StartCoroutine (string methodName)
 		{
 			return Host.StartCoroutine (this, Host.Named (this, methodName) as IEnumerator, methodName);
 		}
-
-		public void StopCoroutine (Coroutine routine)
-		{
-			if (routine != null)
-				routine.done = true;
-		}
-
-		public void StopCoroutine (IEnumerator routine) { Host.StopCoroutines (c => ReferenceEquals (c.owner, this) && c.routine == routine); }
-
-		public void StopCoroutine (string methodName) { Host.StopCoroutines (c => ReferenceEquals (c.owner, this) && c.method == methodName); }
-
-		public void StopAllCoroutines () { Host.StopCoroutines (c => ReferenceEquals (c.owner, this)); }
 	}
 
 	public class YieldInstruction { }
@@ -75,6 +58,5 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1 : 0; } }
 	}
 }

@@ -4,29 +4,25 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal const float Step = 1f / 60;
-		internal static double t, ut;  // scaled and unscaled clocks
+		internal static double t;  // the scaled clock
 		internal static int frame;
 
 		public static float time { get { return (float)t; } }
-		public static float unscaledTime { get { return (float)ut; } }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1;
 
 		internal static void Advance ()
 		{
 			frame++;
-			unscaledDeltaTime = Step;
 			deltaTime = Step * timeScale;
 			t += deltaTime;
-			ut += Step;
 		}
 
 		internal static void Reset ()
 		{
-			t = ut = 0;
+			t = 0;
 			frame = 0;
-			deltaTime = unscaledDeltaTime = 0;
+			deltaTime = 0;
 			timeScale = 1;
 		}
 	}
