@@ -153,6 +153,9 @@ public static class Commands
 			if (!string.IsNullOrEmpty (text))
 				Host.Out.WriteLine (go.name + ": " + text.Replace ("\n", " "));
 		}
+		Character enemy = LevelManager.Ins == null ? null : LevelManager.Ins.currentEnemy;
+		if (Game.isIngame () && enemy != null && enemy.gameObject.activeInHierarchy)
+			Host.Out.WriteLine ("enemy: " + enemy.name + " " + enemy.life + "/" + enemy.totalLife);
 		string shape = CardShape ();
 		if (shape != null)
 			Host.Out.WriteLine ("card: " + shape);
