@@ -16,20 +16,6 @@ public static partial class Scenes
 	static WatchAdForCoins menuChest;
 	static SetManager menuSet;
 
-	static GameObject MAt (string name, Transform parent, float x, float y, bool active = true)
-	{
-		GameObject go = Make (name, parent, active);
-		go.transform.position = new Vector3 (x, y, 0f);
-		return go;
-	}
-
-	static TextMeshProUGUI MText (string name, Transform parent, string text = "")
-	{
-		TextMeshProUGUI t = Add<TextMeshProUGUI> (name, parent);
-		t.text = text;
-		return t;
-	}
-
 	static Sprite MSprite (string name)
 	{
 		return new Sprite { name = name };
@@ -167,20 +153,20 @@ public static partial class Scenes
 		main.AddComponent<BackKey> ().menus = BackKey.menusEnum.MainMenu;
 		mm.mainMenuItems = new List<GameObject> { main };
 		mm.gameCam = Find ("Main Camera").transform;
-		mm.logoInitPos = MAt ("LogoInitPos", Canvas, 540f, 1600f).transform;
-		GameObject logo = MAt ("Logo", Canvas, 540f, 2200f);
+		mm.logoInitPos = At ("LogoInitPos", Canvas, 540f, 1600f).transform;
+		GameObject logo = At ("Logo", Canvas, 540f, 2200f);
 		mm.logoTitle = (RectTransform)logo.transform;
 		mm.logoRenderer = logo.AddComponent<Image> ();
-		GameObject gold = MAt ("GoldImage", Canvas, 900f, 1850f);
+		GameObject gold = At ("GoldImage", Canvas, 900f, 1850f);
 		mm.goldImage = (RectTransform)gold.transform;
 		mm.goldContainer = gold.AddComponent<CanvasGroup> ();
 		mm.goldContainer.alpha = 0f;
-		mm.currGoldText = MText ("GoldLabel", gold.transform, "0");
-		mm.goldSpriteButton = (RectTransform)MAt ("GoldSpriteButton", Canvas, 900f, 1850f, false).transform;
-		mm.goldCounterSprite = MAt ("GoldCounter", World, 900f, 1850f, false).transform;
+		mm.currGoldText = Label ("GoldLabel", gold.transform, "0");
+		mm.goldSpriteButton = (RectTransform)At ("GoldSpriteButton", Canvas, 900f, 1850f, false).transform;
+		mm.goldCounterSprite = At ("GoldCounter", World, 900f, 1850f, false).transform;
 		mm.goldCounterSpriteText = Add<TextMeshPro> ("GoldCounterText", mm.goldCounterSprite);
 		mm.fadePanel = Add<CanvasGroup> ("FadePanel", Canvas);
-		GameObject dust = MAt ("EntranceDust", World, 540f, 1100f);
+		GameObject dust = At ("EntranceDust", World, 540f, 1100f);
 		dust.AddComponent<Animator> ().AddState ("DustStop", 0.5f);
 		mm.entranceDust = dust;
 
@@ -209,9 +195,9 @@ public static partial class Scenes
 		GameObject choose = Make ("ChooseButtons", main.transform);
 		mm.chooseButtons = choose.AddComponent<CanvasGroup> ();
 		mm.chooseButtons.alpha = 0f;
-		mm.heroVerticalPos = MAt ("HeroStatsPos", choose.transform, 540f, 850f).transform;
-		mm.leftArrowPos = MAt ("PrevHeroPos", choose.transform, 200f, 1150f).transform;
-		mm.rightArrowPos = MAt ("NextHeroPos", choose.transform, 880f, 1150f).transform;
+		mm.heroVerticalPos = At ("HeroStatsPos", choose.transform, 540f, 850f).transform;
+		mm.leftArrowPos = At ("PrevHeroPos", choose.transform, 200f, 1150f).transform;
+		mm.rightArrowPos = At ("NextHeroPos", choose.transform, 880f, 1150f).transform;
 		heroes.prevBttn = Btn ("PrevHeroButton", choose.transform, heroes.prevChar);
 		heroes.nextBttn = Btn ("NextHeroButton", choose.transform, heroes.nextChar);
 		mm.leftArrowObj = heroes.prevBttn.transform;
@@ -221,10 +207,10 @@ public static partial class Scenes
 		heroes.statsImage = Add<Image> ("HeroStats", choose.transform);
 		mm.statsObj = heroes.statsImage.transform;
 		heroes.statsList = MSprites ("Stats", 4);
-		heroes.difficultyLabel = MText ("DifficultyLabel", choose.transform);
-		heroes.difficultyLabelPos = MAt ("DifficultyLabelPos", choose.transform, 540f, 750f).transform;
+		heroes.difficultyLabel = Label ("DifficultyLabel", choose.transform);
+		heroes.difficultyLabelPos = At ("DifficultyLabelPos", choose.transform, 540f, 750f).transform;
 		heroes.unlockBttn = Btn ("UnlockHeroButton", choose.transform, heroes.unlockCharacter).gameObject;
-		MText ("UnlockHeroLabel", heroes.unlockBttn.transform, "Unlock");
+		Label ("UnlockHeroLabel", heroes.unlockBttn.transform, "Unlock");
 		heroes.blackFade = Add<SpriteRenderer> ("HeroChangeFade", World);
 		heroes.whiteWithColor = new Color (1f, 1f, 1f, 1f);
 		heroes.mageColor = new Color (0.6f, 0.2f, 0.8f, 1f);
@@ -238,32 +224,32 @@ public static partial class Scenes
 		mm.baseJumpBanner.alpha = 0f;
 		baseJump.bannerContainer = Btn ("BaseJumpBannerButton", banner.transform, baseJump.onBaseJumpClick).gameObject;
 		baseJump.bannerContainer.SetActive (false);
-		baseJump.bannerText = MText ("BaseJumpBannerText", baseJump.bannerContainer.transform);
+		baseJump.bannerText = Label ("BaseJumpBannerText", baseJump.bannerContainer.transform);
 		baseJump.bannerPopupObj = MPopup ("BaseJumpPopup");
 		Transform bp = baseJump.bannerPopupObj.transform;
-		baseJump.bannerPopupTxt = MText ("BaseJumpPopupText", bp);
+		baseJump.bannerPopupTxt = Label ("BaseJumpPopupText", bp);
 		baseJump.payWithCoinsBttn = MCustom ("BaseJumpCoinsButton", bp, baseJump.onPayWithCoinsClick);
-		MText ("BaseJumpCoinsPrice", baseJump.payWithCoinsBttn.transform, "100");
+		Label ("BaseJumpCoinsPrice", baseJump.payWithCoinsBttn.transform, "100");
 		baseJump.payWithVideoBttn = MCustom ("BaseJumpVideoButton", bp, baseJump.onPayWithVideoClick);
 		Btn ("BaseJumpCloseButton", bp, baseJump.hideBannerPopup);
 
 		// ---- Unlock notice (after a played game), promo, gold-set notice, restore
 		mm.unlockNotif = MPopup ("UnlockNotif");
-		mm.unlockNotifText = MText ("UnlockNotifTitle", mm.unlockNotif.transform);
-		mm.unlockNotifDesc = MText ("UnlockNotifDesc", mm.unlockNotif.transform);
-		mm.unlockNotifAmount = MText ("UnlockNotifCoins", mm.unlockNotif.transform);
+		mm.unlockNotifText = Label ("UnlockNotifTitle", mm.unlockNotif.transform);
+		mm.unlockNotifDesc = Label ("UnlockNotifDesc", mm.unlockNotif.transform);
+		mm.unlockNotifAmount = Label ("UnlockNotifCoins", mm.unlockNotif.transform);
 		Btn ("UnlockNotifAcceptButton", mm.unlockNotif.transform, mm.onUnlockNotifAcept);
 		Btn ("UnlockNotifCloseButton", mm.unlockNotif.transform, mm.onUnlockNotifClose);
 
 		promo.promoMenu = MPopup ("PromoPopup");
-		promo.titleLabel = MText ("PromoTitle", promo.promoMenu.transform);
-		promo.descLabel = MText ("PromoDesc", promo.promoMenu.transform);
-		promo.priceLabel = MText ("PromoPrice", promo.promoMenu.transform);
+		promo.titleLabel = Label ("PromoTitle", promo.promoMenu.transform);
+		promo.descLabel = Label ("PromoDesc", promo.promoMenu.transform);
+		promo.priceLabel = Label ("PromoPrice", promo.promoMenu.transform);
 		Btn ("PromoBuyButton", promo.promoMenu.transform, promo.onBuyClick);
 		Btn ("PromoCloseButton", promo.promoMenu.transform, promo.onCloseClick);
 
 		goldNotif.goldSetNotifMenu = MPopup ("GoldSetNotice");
-		MText ("GoldSetNoticeText", goldNotif.goldSetNotifMenu.transform, "The gold outfit is in the shop now!");
+		Label ("GoldSetNoticeText", goldNotif.goldSetNotifMenu.transform, "The gold outfit is in the shop now!");
 		Btn ("GoldSetNoticeButton", goldNotif.goldSetNotifMenu.transform, goldNotif.onMarkClick);
 		Btn ("GoldSetNoticeCloseButton", goldNotif.goldSetNotifMenu.transform, goldNotif.hideMenu);
 
@@ -277,17 +263,17 @@ public static partial class Scenes
 		shop.blackFade = Add<Image> ("ShopFade", Canvas);
 		shop.blackFade.color = new Color (0f, 0f, 0f, 0f);
 		HorizontalScrollSnap snap = shop.horizontalScrollSnap = Add<HorizontalScrollSnap> ("ShopCarousel", sm);
-		snap.focus = MAt ("ShopFocus", sm, 540f, 1100f).transform;
-		snap.content = MAt ("ShopItems", snap.transform, 540f, 1100f).transform;
+		snap.focus = At ("ShopFocus", sm, 540f, 1100f).transform;
+		snap.content = At ("ShopItems", snap.transform, 540f, 1100f).transform;
 		snap.NextButton = Btn ("ShopNextButton", sm, shop.nextUnlock).gameObject;
 		snap.PrevButton = Btn ("ShopPrevButton", sm, shop.prevUnlock).gameObject;
 		snap.onPageChange.AddListener (shop.itemChange);
 		Add<ExtraScroll> ("ShopDragArea", sm).scrollSnap = snap;
 		shop.itemContainer = snap.content.gameObject;
 		shop.itemsContainer = snap.content;
-		RayCheck ray = MAt ("ShopRay", sm, 540f, 1400f).AddComponent<RayCheck> ();
+		RayCheck ray = At ("ShopRay", sm, 540f, 1400f).AddComponent<RayCheck> ();
 		shop.buttonCheckPos = ray.transform;
-		shop.buttonEndPos = MAt ("ShopRayEnd", ray.transform, 540f, 900f).transform;
+		shop.buttonEndPos = At ("ShopRayEnd", ray.transform, 540f, 900f).transform;
 
 		Transform items = snap.content;
 		Unlockable promoItem = MOffer ("ShopItemPromoPack", items, "PROMO_PACK", 9);
@@ -318,12 +304,12 @@ public static partial class Scenes
 		foreach (Transform t in parked)
 			t.gameObject.SetActive (false);
 
-		shop.itemNameText = MText ("ItemName", sm);
-		shop.itemDescText = MText ("ItemDesc", sm);
+		shop.itemNameText = Label ("ItemName", sm);
+		shop.itemDescText = Label ("ItemDesc", sm);
 		shop.itemPriceObj = Make ("ItemPrice", sm);
-		shop.itemPriceText = MText ("ItemPriceText", shop.itemPriceObj.transform);
+		shop.itemPriceText = Label ("ItemPriceText", shop.itemPriceObj.transform);
 		shop.iapPriceObj = Make ("ItemStorePrice", sm, false);
-		shop.iapPriceText = MText ("ItemStorePriceText", shop.iapPriceObj.transform);
+		shop.iapPriceText = Label ("ItemStorePriceText", shop.iapPriceObj.transform);
 		buy.buyBttn = MCustom ("ShopBuyButton", sm, shop.onUnlockClick);
 		buy.buttonImg = buy.buyBttn.image;
 		buy.lockImg = MSprite ("BuyLocked");
@@ -363,7 +349,7 @@ public static partial class Scenes
 			Button b = Btn (packNames[i], cs, null);
 			IAP_Bttn pack = b.gameObject.AddComponent<IAP_Bttn> ();
 			pack.coinsAmount = packCoins[i];
-			pack.textLabel = MText (packNames[i].Replace ("Button", "Label"), b.transform);
+			pack.textLabel = Label (packNames[i].Replace ("Button", "Label"), b.transform);
 			b.onClick.AddListener (pack.onIapClick);
 			iap.coinPacks.Add (pack);
 		}
@@ -372,7 +358,7 @@ public static partial class Scenes
 
 		// ---- Chest video popup of the result screen
 		chest.chestMenu = MPopup ("ChestMenu", BackKey.menusEnum.WatchAd);
-		chest.title = MText ("ChestTitle", chest.chestMenu.transform, "Watch a video for coins");
+		chest.title = Label ("ChestTitle", chest.chestMenu.transform, "Watch a video for coins");
 		chest.payWithVideoBttn = ads.watchAddToCoinsBttn = MCustom ("ChestVideoButton", chest.chestMenu.transform, chest.onWatchAdClick);
 		chest.adButton = chest.payWithVideoBttn.GetComponent<Button> ();
 		Btn ("ChestCloseButton", chest.chestMenu.transform, chest.hideChestMenu);
@@ -407,25 +393,25 @@ public static partial class Scenes
 		story.canvasGroup = story.storyMenu.AddComponent<CanvasGroup> ();
 		story.canvasGroup.alpha = 0f;
 		story.storyImg = Add<Image> ("StoryImage", sy, false);
-		story.textUp = MText ("StoryTextUp", sy);
-		story.textDown = MText ("StoryTextDown", sy);
+		story.textUp = Label ("StoryTextUp", sy);
+		story.textDown = Label ("StoryTextDown", sy);
 		Btn ("StoryNextButton", sy, story.onNextClick);
 		Button skip = Btn ("StorySkipButton", sy, story.skipStory);
-		story.skipLabel = MText ("SkipLabel", skip.transform);
+		story.skipLabel = Label ("SkipLabel", skip.transform);
 		story.skipText = story.skipLabel.gameObject;
 
 		// ---- Cheats
 		cheats.cheatsMenu = MPopup ("CheatsMenu");
 		Transform ch = cheats.cheatsMenu.transform;
-		cheats.dataModeText = MText ("CheatDataModeLabel", Btn ("CheatDataModeButton", ch, cheats.togleDataMode).transform);
+		cheats.dataModeText = Label ("CheatDataModeLabel", Btn ("CheatDataModeButton", ch, cheats.togleDataMode).transform);
 		Btn ("CheatGoldButton", ch, cheats.giveCoins);
 		Btn ("CheatResetButton", ch, cheats.resetSavedData);
-		cheats.lineRenBttnText = MText ("CheatLineRendererLabel", Btn ("CheatLineRendererButton", ch, cheats.onActivateLineRenderer_Click).transform);
-		cheats.dataScreenModeText = MText ("CheatDataScreenLabel", Btn ("CheatDataScreenButton", ch, cheats.onActivateDataScreen_Click).transform);
+		cheats.lineRenBttnText = Label ("CheatLineRendererLabel", Btn ("CheatLineRendererButton", ch, cheats.onActivateLineRenderer_Click).transform);
+		cheats.dataScreenModeText = Label ("CheatDataScreenLabel", Btn ("CheatDataScreenButton", ch, cheats.onActivateDataScreen_Click).transform);
 		Btn ("CheatsCloseButton", ch, cheats.hideCheatsMenu);
 
 		// ---- Extras: frame rate label, log viewer, haptic example, link text
-		Add<FPSDisplay> ("FPSDisplay").fpsLabel = MText ("FPSLabel", Canvas);
+		Add<FPSDisplay> ("FPSDisplay").fpsLabel = Label ("FPSLabel", Canvas);
 		GameObject log = Make ("LogViewer");
 		log.AddComponent<Reporter> ();
 		log.AddComponent<ReporterGUI> ();

@@ -39,13 +39,6 @@ public static partial class Scenes
 	const float ringRadius = 330f;
 	static readonly string[] heroIds = { Game.KEY_WITCH, Game.KEY_MAGE, Game.KEY_RACOON, Game.KEY_WHITE_WITCH };
 
-	static GameObject PAt (string name, Transform parent, float x, float y, bool active = true)
-	{
-		GameObject go = Make (name, parent, active);
-		go.transform.position = new Vector3 (x, y, 0f);
-		return go;
-	}
-
 	static Sprite PSprite ()
 	{
 		return Sprite.Create (new Texture2D (1, 1), new Rect (0, 0, 1, 1), new Vector2 (0.5f, 0.5f), 32f);
@@ -67,13 +60,6 @@ public static partial class Scenes
 			a.AddState (s, 0.5f);
 		a.defaultState = states[0];
 		return a;
-	}
-
-	static TextMeshProUGUI PText (string name, Transform parent, string text = "")
-	{
-		TextMeshProUGUI t = Add<TextMeshProUGUI> (name, parent);
-		t.text = text;
-		return t;
 	}
 
 	static CustomButton PCustomBtn (string name, Transform parent, UnityEngine.Events.UnityAction onClick)
@@ -104,7 +90,7 @@ public static partial class Scenes
 
 	static Character PEnemy (string name, Transform parent, int dataId, Transform fightSpot)
 	{
-		GameObject go = PAt (name, parent, 1300f, 1250f, false);
+		GameObject go = At (name, parent, 1300f, 1250f, false);
 		go.AddComponent<SpriteRenderer> ();
 		Animator a = PCharacterAnimator (go);
 		Character c = go.AddComponent<Character> ();
@@ -139,10 +125,10 @@ public static partial class Scenes
 		BackgroundMngr backgrounds = Add<BackgroundMngr> ("BackgroundMngr");
 		backgrounds.backgroundList = new List<GameObject> ();
 		for (int i = 1; i <= 5; i++)
-			backgrounds.backgroundList.Add (PAt ("Background" + i, World, 540f, 960f, i == 1));
+			backgrounds.backgroundList.Add (At ("Background" + i, World, 540f, 960f, i == 1));
 		Transform forest = backgrounds.backgroundList[0].transform;
-		ForestRay rayA = PAt ("ForestRayA", forest, 300f, 1500f).AddComponent<ForestRay> ();
-		ForestRay rayB = PAt ("ForestRayB", forest, 800f, 1500f).AddComponent<ForestRay> ();
+		ForestRay rayA = At ("ForestRayA", forest, 300f, 1500f).AddComponent<ForestRay> ();
+		ForestRay rayB = At ("ForestRayB", forest, 800f, 1500f).AddComponent<ForestRay> ();
 		foreach (ForestRay r in new[] { rayA, rayB }) {
 			Animator a = r.gameObject.AddComponent<Animator> ();
 			a.AddState ("Off", 0f);
@@ -151,25 +137,25 @@ public static partial class Scenes
 		rayA.playOnStart = true;
 		rayA.otherRay = rayB.GetComponent<Animator> ();
 		rayB.otherRay = rayA.GetComponent<Animator> ();
-		GameObject rainbow = PAt ("Rainbow", backgrounds.backgroundList[1].transform, 540f, 1600f);
+		GameObject rainbow = At ("Rainbow", backgrounds.backgroundList[1].transform, 540f, 1600f);
 		rainbow.AddComponent<SpriteRenderer> ();
 		rainbow.AddComponent<RainbowVFX> ();
 		Animator rainbowAnim = rainbow.AddComponent<Animator> ();
 		rainbowAnim.AddState ("Rainbow", 3f, null, (3f, "animationEnd"));
 		rainbowAnim.defaultState = "Rainbow";
-		DesertBall ball = PAt ("DesertBall", backgrounds.backgroundList[2].transform, 0f, 1300f).AddComponent<DesertBall> ();
-		ball.initPos = PAt ("DesertBallStart", backgrounds.backgroundList[2].transform, -100f, 1300f).transform;
-		ball.endPos = PAt ("DesertBallEnd", backgrounds.backgroundList[2].transform, 1180f, 1300f).transform;
+		DesertBall ball = At ("DesertBall", backgrounds.backgroundList[2].transform, 0f, 1300f).AddComponent<DesertBall> ();
+		ball.initPos = At ("DesertBallStart", backgrounds.backgroundList[2].transform, -100f, 1300f).transform;
+		ball.endPos = At ("DesertBallEnd", backgrounds.backgroundList[2].transform, 1180f, 1300f).transform;
 
 		// ---- Heroes
-		GameObject heroes = PAt ("Heroes", World, 540f, 1150f);
-		Transform heroFinal = PAt ("HeroFinalPos", World, 250f, 1250f).transform;
+		GameObject heroes = At ("Heroes", World, 540f, 1150f);
+		Transform heroFinal = At ("HeroFinalPos", World, 250f, 1250f).transform;
 		List<Animator> setParts = new List<Animator> ();
 		SetPart staffPart = null;
 		List<Hero> heroList = new List<Hero> ();
 		string[] heroNames = { "HeroWitch", "HeroMage", "HeroRacoon", "HeroWhiteWitch" };
 		for (int h = 0; h < 4; h++) {
-			GameObject go = PAt (heroNames[h], heroes.transform, 540f, 1150f, false);
+			GameObject go = At (heroNames[h], heroes.transform, 540f, 1150f, false);
 			go.AddComponent<SpriteRenderer> ();
 			Animator a = go.AddComponent<Animator> ();
 			a.AddState ("Idle", 1f, "Idle");
@@ -213,7 +199,7 @@ public static partial class Scenes
 		}
 
 		// ---- Enemies: a pool of three for each base, a boss for each level
-		Transform fightSpot = PAt ("EnemyFightSpot", World, 830f, 1250f).transform;
+		Transform fightSpot = At ("EnemyFightSpot", World, 830f, 1250f).transform;
 		Transform enemies = Make ("Enemies", World).transform;
 		EnemyPool pool = Add<EnemyPool> ("EnemyPool");
 		BossManager bosses = Add<BossManager> ("BossManager");
@@ -241,14 +227,14 @@ public static partial class Scenes
 		pool.mino = bosses.bossList[1];
 
 		// ---- Spell area: ring, vertex layouts of bases 4 to 8, vertices, flames and dots
-		GameObject spellArea = PAt ("SpellArea", World, 0f, 0f);
-		PAt ("SpellAreaFinalPos", World, 0f, 0f);
-		GameObject ring = PAt ("Ring", spellArea.transform, ringCentre.x, ringCentre.y);
+		GameObject spellArea = At ("SpellArea", World, 0f, 0f);
+		At ("SpellAreaFinalPos", World, 0f, 0f);
+		GameObject ring = At ("Ring", spellArea.transform, ringCentre.x, ringCentre.y);
 		SpriteRenderer ringImg = ring.AddComponent<SpriteRenderer> ();
 		RingMngr ringMngr = ring.AddComponent<RingMngr> ();
-		ringMngr.darkArea = PAt ("RingDarkArea", ring.transform, ringCentre.x, ringCentre.y);
-		ringMngr.whiteArea = PAt ("RingWhiteArea", ring.transform, ringCentre.x, ringCentre.y, false);
-		ringMngr.succesEffect = PAnim (PAt ("RingSuccessEffect", ring.transform, ringCentre.x, ringCentre.y, false), "RingSuccessEffect");
+		ringMngr.darkArea = At ("RingDarkArea", ring.transform, ringCentre.x, ringCentre.y);
+		ringMngr.whiteArea = At ("RingWhiteArea", ring.transform, ringCentre.x, ringCentre.y, false);
+		ringMngr.succesEffect = PAnim (At ("RingSuccessEffect", ring.transform, ringCentre.x, ringCentre.y, false), "RingSuccessEffect");
 
 		BaseManager baseManager = Add<BaseManager> ("BaseManager");
 		baseManager.RingImg = ringImg;
@@ -265,7 +251,7 @@ public static partial class Scenes
 			layout.vertexPosList = new List<Transform> ();
 			for (int i = 0; i < n; i++) {
 				Vector3 p = PCorner (ringCentre, ringRadius, n, i);
-				layout.vertexPosList.Add (PAt ("Base" + n + "Point" + (i + 1), layout.transform, p.x, p.y).transform);
+				layout.vertexPosList.Add (At ("Base" + n + "Point" + (i + 1), layout.transform, p.x, p.y).transform);
 			}
 			baseManager.vertexPosList.Add (layout);
 		}
@@ -281,47 +267,47 @@ public static partial class Scenes
 		connector.LINE_R = Add<LineRenderer> ("DrawnLine", spellArea.transform);
 		for (int i = 1; i <= 8; i++) {
 			Vector3 p = PCorner (ringCentre, ringRadius, 8, i - 1);
-			GameObject v = PAt ("Vertex" + i, spellArea.transform, p.x, p.y, false);
+			GameObject v = At ("Vertex" + i, spellArea.transform, p.x, p.y, false);
 			v.AddComponent<Image> ();
 			Vertex vertex = v.AddComponent<Vertex> ();
 			vertex.mVertexPos = i;
 			vertex.canvas = canvas;
 			// The touch radius reaches this point, 70 px from the vertex's centre.
-			vertex.rightBorderPos = (RectTransform)PAt ("Border", v.transform, p.x + 70f, p.y).transform;
+			vertex.rightBorderPos = (RectTransform)At ("Border", v.transform, p.x + 70f, p.y).transform;
 			((RectTransform)v.transform).sizeDelta = new Vector2 (connector.sizeBig, connector.sizeBig);
 			touch.vertices.Add (vertex);
 			connector.posList.Add ((RectTransform)v.transform);
 			connector.buttonsList.Add ((RectTransform)v.transform);
 			baseManager.vertexButtonList.Add (v);
 
-			GameObject flame = PAt ("Flame" + i, spellArea.transform, p.x, p.y, false);
+			GameObject flame = At ("Flame" + i, spellArea.transform, p.x, p.y, false);
 			PAnim (flame, heroIds);
 			connector.flamesList.Add (flame);
 			baseManager.flameList.Add (flame.transform);
 
-			GameObject dot = PAt ("SpellDot" + i, spellArea.transform, p.x, p.y, false);
+			GameObject dot = At ("SpellDot" + i, spellArea.transform, p.x, p.y, false);
 			dot.AddComponent<SpriteRenderer> ();
 			PAnim (dot, heroIds);
 			connector.spellDotList.Add (dot);
 			baseManager.spellDotsList.Add (dot.transform);
 		}
 		connector.mVertexSim = connector.posList[0].GetComponent<Vertex> ();
-		connector.ssDotA = PAt ("SSDotA", spellArea.transform, 0f, 0f, false);
-		connector.ssDotB = PAt ("SSDotB", spellArea.transform, 0f, 0f, false);
+		connector.ssDotA = At ("SSDotA", spellArea.transform, 0f, 0f, false);
+		connector.ssDotB = At ("SSDotB", spellArea.transform, 0f, 0f, false);
 		PAnim (connector.ssDotA, "RedSSDot");
 		PAnim (connector.ssDotB, "RedSSDot");
 		Add<NonDrawingGraphic> ("DrawArea", Canvas);
 
 		// ---- Cards: one per base, the shape drawn across the card's own corners
-		GameObject cardsContainer = PAt ("Cards", World, 540f, 1600f);
+		GameObject cardsContainer = At ("Cards", World, 540f, 1600f);
 		CardsManager cards = Add<CardsManager> ("CardsManager");
 		cards.cardsContainer = cardsContainer;
 		cards.cardList = new List<GameObject> ();
-		cards.cardGlow = PAt ("CardGlow", cardsContainer.transform, 540f, 1600f, false);
-		cards.cardShine = PAt ("CardShine", cardsContainer.transform, 540f, 1600f, false);
+		cards.cardGlow = At ("CardGlow", cardsContainer.transform, 540f, 1600f, false);
+		cards.cardShine = At ("CardShine", cardsContainer.transform, 540f, 1600f, false);
 		Card[] cardOf = new Card[5];
 		for (int n = 4; n <= 8; n++) {
-			GameObject go = PAt ("CardBase" + n, cardsContainer.transform, 540f, 1600f, n == 4);
+			GameObject go = At ("CardBase" + n, cardsContainer.transform, 540f, 1600f, n == 4);
 			go.AddComponent<SpriteRenderer> ();
 			Animator a = go.AddComponent<Animator> ();
 			a.AddState ("Flip", 0.5f, null, (0.5f, "flipEnd"));
@@ -335,7 +321,7 @@ public static partial class Scenes
 			card.vertexPosList = new List<Transform> ();
 			for (int i = 0; i < n; i++) {
 				Vector3 p = PCorner (new Vector3 (540f, 1600f, 0f), 80f, n, i);
-				card.vertexPosList.Add (PAt ("CardPoint" + (i + 1), go.transform, p.x, p.y).transform);
+				card.vertexPosList.Add (At ("CardPoint" + (i + 1), go.transform, p.x, p.y).transform);
 			}
 			cards.cardList.Add (go);
 			cardOf[n - 4] = card;
@@ -349,24 +335,24 @@ public static partial class Scenes
 		Add<TextureDraw> ("LineTexture").Card = cardOf[0].gameObject;
 
 		// ---- World effects: lightning and flash, loot, damage label, heart drop, set particles
-		GameObject lightning = PAt ("Lightning", World, 830f, 1350f, false);
+		GameObject lightning = At ("Lightning", World, 830f, 1350f, false);
 		lightning.AddComponent<Lightning> ();
 		Animator lightningAnim = lightning.AddComponent<Animator> ();
 		lightningAnim.AddState ("Off", 0f);
 		lightningAnim.AddState ("LightningStrike", 0.5f, "Off", (0.5f, "endStrike"));
-		GameObject flash = PAt ("FlashArea", World, 540f, 960f);
+		GameObject flash = At ("FlashArea", World, 540f, 960f);
 		flash.AddComponent<SpriteRenderer> ().enabled = false;
 		flash.AddComponent<FlashArea> ();
 
 		LootManager loot = Add<LootManager> ("LootManager");
-		loot.coin = PAt ("Coin", World, 830f, 1250f, false);
+		loot.coin = At ("Coin", World, 830f, 1250f, false);
 		loot.coinSprt = loot.coin.AddComponent<SpriteRenderer> ();
-		loot.initPos = PAt ("LootInitPos", World, 830f, 1300f).transform;
-		loot.dropJumpPosLeft = PAt ("LootDropLeft", World, 700f, 1200f).transform;
-		loot.dropJumpPosRight = PAt ("LootDropRight", World, 960f, 1200f).transform;
+		loot.initPos = At ("LootInitPos", World, 830f, 1300f).transform;
+		loot.dropJumpPosLeft = At ("LootDropLeft", World, 700f, 1200f).transform;
+		loot.dropJumpPosRight = At ("LootDropRight", World, 960f, 1200f).transform;
 		loot.coinList = new List<GameObject> ();
 		for (int i = 1; i <= 5; i++) {
-			GameObject c = PAt ("Coin" + i, World, 830f, 1250f, false);
+			GameObject c = At ("Coin" + i, World, 830f, 1250f, false);
 			c.AddComponent<SpriteRenderer> ();
 			loot.coinList.Add (c);
 		}
@@ -378,7 +364,7 @@ public static partial class Scenes
 		timeSlider.minValue = 0;
 		timeSlider.maxValue = 100;
 		timeSlider.value = 100;
-		TextMeshProUGUI score = PText ("Score", hud.transform, "0");
+		TextMeshProUGUI score = Label ("Score", hud.transform, "0");
 		SSManager ss = Add<SSManager> ("SSManager");
 		ss.ssBar = Add<Slider> ("SoulStrikeBar", hud.transform);
 		ss.ssBar.minValue = 0;
@@ -390,49 +376,49 @@ public static partial class Scenes
 		level.cam = Find ("Main Camera");
 		level.timeSlider = timeSlider;
 		level.counterText = score;
-		level.heartList = new List<GameObject> { PAt ("Heart1", hud.transform, 60f, 1700f, false), PAt ("Heart2", hud.transform, 140f, 1700f, false) };
-		level.heartDrop = PAt ("HeartDrop", World, 250f, 1300f, false).AddComponent<SpriteRenderer> ();
-		level.heartInitPos = PAt ("HeartInitPos", World, 250f, 1350f).transform;
-		level.damageLabel = PAt ("DamageLabel", World, 830f, 1350f, false).AddComponent<TextMeshPro> ();
+		level.heartList = new List<GameObject> { At ("Heart1", hud.transform, 60f, 1700f, false), At ("Heart2", hud.transform, 140f, 1700f, false) };
+		level.heartDrop = At ("HeartDrop", World, 250f, 1300f, false).AddComponent<SpriteRenderer> ();
+		level.heartInitPos = At ("HeartInitPos", World, 250f, 1350f).transform;
+		level.damageLabel = At ("DamageLabel", World, 830f, 1350f, false).AddComponent<TextMeshPro> ();
 		level.lightningEffect = lightningAnim;
-		level.ssDarkArea = PAt ("SSDarkArea", World, 540f, 960f, false);
-		level.silverParticles = PAt ("SilverParticles", World, 250f, 1250f, false);
-		level.goldParticles = PAt ("GoldParticles", World, 250f, 1250f, false);
+		level.ssDarkArea = At ("SSDarkArea", World, 540f, 960f, false);
+		level.silverParticles = At ("SilverParticles", World, 250f, 1250f, false);
+		level.goldParticles = At ("GoldParticles", World, 250f, 1250f, false);
 		level.loading = Make ("Loading", Canvas, false);
-		PText ("LoadingText", level.loading.transform, "Loading...");
+		Label ("LoadingText", level.loading.transform, "Loading...");
 		Menu (level.loading);
 
 		// ---- Labels over the play: flash, soul strike, best score, new base, danger
 		UxManager ux = Add<UxManager> ("UxManager");
 		ux.whiteFlashObj = Make ("WhiteFlash", Canvas, false);
 		ux.whiteFlash = ux.whiteFlashObj.AddComponent<Image> ();
-		ux.ssInitPos = PAt ("SSLabelInitPos", Canvas, 1400f, 1100f).transform;
-		ux.ssEndPos = PAt ("SSLabelEndPos", Canvas, 540f, 1100f).transform;
-		ux.ssEndPosLeft = PAt ("SSLabelExitPos", Canvas, -400f, 1100f).transform;
-		ux.ssLabel = PAt ("SoulStrikeLabel", Canvas, 1400f, 1100f, false).transform;
-		PText ("SoulStrikeLabelText", ux.ssLabel, "Soul Strike!");
-		ux.bestScoreLabel = PAt ("BestScoreLabel", Canvas, 540f, 1500f, false).AddComponent<Image> ();
-		PText ("BestScoreLabelText", ux.bestScoreLabel.transform, "New best score!");
-		ux.bestScoreInitPos = PAt ("BestScoreInitPos", Canvas, 540f, 1500f).transform;
-		ux.bestScoreEndPos = PAt ("BestScoreEndPos", Canvas, 540f, 1650f).transform;
-		ux.newBaseSpellArea = PAt ("NewBaseSpellArea", World, ringCentre.x, -400f, false).transform;
+		ux.ssInitPos = At ("SSLabelInitPos", Canvas, 1400f, 1100f).transform;
+		ux.ssEndPos = At ("SSLabelEndPos", Canvas, 540f, 1100f).transform;
+		ux.ssEndPosLeft = At ("SSLabelExitPos", Canvas, -400f, 1100f).transform;
+		ux.ssLabel = At ("SoulStrikeLabel", Canvas, 1400f, 1100f, false).transform;
+		Label ("SoulStrikeLabelText", ux.ssLabel, "Soul Strike!");
+		ux.bestScoreLabel = At ("BestScoreLabel", Canvas, 540f, 1500f, false).AddComponent<Image> ();
+		Label ("BestScoreLabelText", ux.bestScoreLabel.transform, "New best score!");
+		ux.bestScoreInitPos = At ("BestScoreInitPos", Canvas, 540f, 1500f).transform;
+		ux.bestScoreEndPos = At ("BestScoreEndPos", Canvas, 540f, 1650f).transform;
+		ux.newBaseSpellArea = At ("NewBaseSpellArea", World, ringCentre.x, -400f, false).transform;
 		ux.newBaseSpellArea.gameObject.AddComponent<SpriteRenderer> ();
-		ux.newBaseSpellAreaInitPos = PAt ("NewBaseSpellAreaInitPos", World, ringCentre.x, -400f).transform;
-		ux.newBaseSpellAreaEndPos = PAt ("NewBaseSpellAreaEndPos", World, ringCentre.x, ringCentre.y).transform;
-		ux.newBaseLabel = PAt ("NewBaseLabel", Canvas, 1400f, 1100f, false).transform;
+		ux.newBaseSpellAreaInitPos = At ("NewBaseSpellAreaInitPos", World, ringCentre.x, -400f).transform;
+		ux.newBaseSpellAreaEndPos = At ("NewBaseSpellAreaEndPos", World, ringCentre.x, ringCentre.y).transform;
+		ux.newBaseLabel = At ("NewBaseLabel", Canvas, 1400f, 1100f, false).transform;
 		PAnim (ux.newBaseLabel.gameObject, "Base5", "Base6", "Base7", "Base8");
-		PText ("NewBaseLabelText", ux.newBaseLabel, "New base!");
-		ux.newBaseInitPos = PAt ("NewBaseInitPos", Canvas, 1400f, 1100f).transform;
-		ux.newBaseEndPos = PAt ("NewBaseEndPos", Canvas, 540f, 1100f).transform;
-		ux.newBaseExitPos = PAt ("NewBaseExitPos", Canvas, -400f, 1100f).transform;
-		ux.dangerLabel = PAt ("DangerLabel", Canvas, 540f, 1100f, false).AddComponent<Image> ();
-		PText ("DangerLabelText", ux.dangerLabel.transform, "Danger!");
+		Label ("NewBaseLabelText", ux.newBaseLabel, "New base!");
+		ux.newBaseInitPos = At ("NewBaseInitPos", Canvas, 1400f, 1100f).transform;
+		ux.newBaseEndPos = At ("NewBaseEndPos", Canvas, 540f, 1100f).transform;
+		ux.newBaseExitPos = At ("NewBaseExitPos", Canvas, -400f, 1100f).transform;
+		ux.dangerLabel = At ("DangerLabel", Canvas, 540f, 1100f, false).AddComponent<Image> ();
+		Label ("DangerLabelText", ux.dangerLabel.transform, "Danger!");
 
 		// ---- Gesture and soul strike tutorial (hand tracing 1-4-2 on the base 4 layout)
 		TutorialManager tuto = Add<TutorialManager> ("TutorialManager");
 		tuto.tutoriaObj = Make ("GestureTutorial", World, false);
 		Menu (tuto.tutoriaObj);
-		tuto.fadePanel = PAt ("TutorialFadePanel", World, 540f, 960f, false).AddComponent<SpriteRenderer> ();
+		tuto.fadePanel = At ("TutorialFadePanel", World, 540f, 960f, false).AddComponent<SpriteRenderer> ();
 		tuto.hand = Add<SpriteRenderer> ("TutorialHand", tuto.tutoriaObj.transform);
 		tuto.lineA = Add<SpriteRenderer> ("TutorialLineA", tuto.tutoriaObj.transform);
 		tuto.lineB = Add<SpriteRenderer> ("TutorialLineB", tuto.tutoriaObj.transform);
@@ -442,29 +428,29 @@ public static partial class Scenes
 		tuto.vertexPos_2 = baseManager.vertexPosList[0].vertexPosList[1];
 		tuto.vertexPos_4 = baseManager.vertexPosList[0].vertexPosList[3];
 		tuto.elementsToHide = new List<GameObject> ();
-		PText ("TutorialText", tuto.tutoriaObj.transform, "Follow the hand (shape 1 - 4 - 2; soul strike 4 - 2)");
+		Label ("TutorialText", tuto.tutoriaObj.transform, "Follow the hand (shape 1 - 4 - 2; soul strike 4 - 2)");
 
 		// ---- Defence: the shield button to tap during a boss attack
 		Defence_M defence = Add<Defence_M> ("Defence_M");
-		defence.tapButtonPos = PAt ("DefenceButtonPos", Canvas, 540f, 300f).transform;
+		defence.tapButtonPos = At ("DefenceButtonPos", Canvas, 540f, 300f).transform;
 		defence.tapButton = Btn ("DefenceButton", Canvas, defence.onTapButtonClick).gameObject;
 		defence.tapButton.SetActive (false);
-		defence.tapHand = PAt ("DefenceHand", Canvas, 600f, 250f, false).AddComponent<Image> ();
-		defence.fillSprite = PAt ("DefenceFill", Canvas, 540f, 450f, false);
-		defence.tapFillInitPos = PAt ("DefenceFillInitPos", Canvas, 540f, 450f).transform;
-		defence.tapFillFinalPos = PAt ("DefenceFillFinalPos", Canvas, 540f, 750f).transform;
+		defence.tapHand = At ("DefenceHand", Canvas, 600f, 250f, false).AddComponent<Image> ();
+		defence.fillSprite = At ("DefenceFill", Canvas, 540f, 450f, false);
+		defence.tapFillInitPos = At ("DefenceFillInitPos", Canvas, 540f, 450f).transform;
+		defence.tapFillFinalPos = At ("DefenceFillFinalPos", Canvas, 540f, 750f).transform;
 		defence.numLabelList = new List<TextMeshPro> ();
 		for (int i = 1; i <= 9; i++)
-			defence.numLabelList.Add (PAt ("DefenceNum" + i, World, 0f, 0f).AddComponent<TextMeshPro> ());
-		defence.defenceDot = PAt ("DefenceDot", World, 0f, 0f, false);
-		defence.defenceDotGlow = PAt ("DefenceDotGlow", World, 0f, 0f, false);
+			defence.numLabelList.Add (At ("DefenceNum" + i, World, 0f, 0f).AddComponent<TextMeshPro> ());
+		defence.defenceDot = At ("DefenceDot", World, 0f, 0f, false);
+		defence.defenceDotGlow = At ("DefenceDotGlow", World, 0f, 0f, false);
 		PAnim (defence.defenceDotGlow, "Dot");
-		defence.defLabelInit = PAt ("DefenceLabelInitPos", Canvas, 1400f, 1100f).transform;
-		defence.defLabelEndFirst = PAt ("DefenceLabelMidPos", Canvas, 540f, 1100f).transform;
-		defence.defLabelEnd = PAt ("DefenceLabelExitPos", Canvas, -400f, 1100f).transform;
-		defence.defenceLabel = PAt ("DefenceLabel", Canvas, 1400f, 1100f, false).AddComponent<Image> ();
-		PText ("DefenceLabelText", defence.defenceLabel.transform, "Defend!");
-		defence.shieldAnim = PAnim (PAt ("Shield", World, 250f, 1250f), "Idle", "ShieldSpell");
+		defence.defLabelInit = At ("DefenceLabelInitPos", Canvas, 1400f, 1100f).transform;
+		defence.defLabelEndFirst = At ("DefenceLabelMidPos", Canvas, 540f, 1100f).transform;
+		defence.defLabelEnd = At ("DefenceLabelExitPos", Canvas, -400f, 1100f).transform;
+		defence.defenceLabel = At ("DefenceLabel", Canvas, 1400f, 1100f, false).AddComponent<Image> ();
+		Label ("DefenceLabelText", defence.defenceLabel.transform, "Defend!");
+		defence.shieldAnim = PAnim (At ("Shield", World, 250f, 1250f), "Idle", "ShieldSpell");
 
 		// ---- Pause and game over
 		PauseManager pause = Add<PauseManager> ("PauseManager");
@@ -485,7 +471,7 @@ public static partial class Scenes
 		cont.continueMenu = Make ("ContinueMenu", Canvas, false);
 		Menu (cont.continueMenu);
 		cont.continueMenu.AddComponent<BackKey> ().menus = BackKey.menusEnum.Continue;
-		cont.coinsText = PText ("ContinueCost", cont.continueMenu.transform);
+		cont.coinsText = Label ("ContinueCost", cont.continueMenu.transform);
 		cont.payWithCoinsBttn = PCustomBtn ("ContinueCoinsButton", cont.continueMenu.transform, cont.onPayWithGoldClick);
 		cont.payWithVideoBttn = PCustomBtn ("ContinueVideoButton", cont.continueMenu.transform, cont.onPayWithVideo);
 		Btn ("ContinueCloseButton", cont.continueMenu.transform, cont.close);
@@ -499,10 +485,10 @@ public static partial class Scenes
 		result.menuCanvasGroup = result.resultMenu.AddComponent<CanvasGroup> ();
 		result.blackPanel = Make ("ResultBlackPanel", rm, false);
 		result.fadePanel = Add<Image> ("ResultFadePanel", rm);
-		result.mTrans = PAt ("ResultPanel", rm, 540f, -600f).transform;
-		result.endPos = PAt ("ResultPanelEndPos", rm, 540f, 960f).transform;
-		result.scoreNum = PText ("ResultScore", result.mTrans);
-		result.bestNum = PText ("ResultBest", result.mTrans);
+		result.mTrans = At ("ResultPanel", rm, 540f, -600f).transform;
+		result.endPos = At ("ResultPanelEndPos", rm, 540f, 960f).transform;
+		result.scoreNum = Label ("ResultScore", result.mTrans);
+		result.bestNum = Label ("ResultBest", result.mTrans);
 		Btn ("ResultRetryButton", result.mTrans, result.rerty);
 		result.backButton = Btn ("ResultMenuButton", result.mTrans, result.goToMainMenu).gameObject;
 		result.facebookBttn = PCustomBtn ("ShareFacebookButton", result.mTrans, result.shareToFacebook);
@@ -530,8 +516,8 @@ public static partial class Scenes
 		Menu (upgrades.upgradesMenu);
 		Transform um = upgrades.upgradesMenu.transform;
 		upgrades.upgradesMenuCanvasGroup = Add<CanvasGroup> ("UpgradesFlash", um);
-		upgrades.mTitleLabel = PText ("UpgradesTitle", um);
-		upgrades.mDescLabel = PText ("UpgradeDesc", um);
+		upgrades.mTitleLabel = Label ("UpgradesTitle", um);
+		upgrades.mDescLabel = Label ("UpgradeDesc", um);
 		upgrades.cursor = Make ("UpgradeCursor", um);
 		string[] upNames = { "UpgradeCoinsButton", "UpgradeTimeButton", "UpgradeSoulStrikeButton" };
 		string[] upKeys = { "UPGRADE_COINS_DESC", "UPGRADE_TIME_DESC", "UPGRADE_SS_DESC" };
@@ -549,7 +535,7 @@ public static partial class Scenes
 				upgrades.mUpgradeSelected = u;
 		}
 		upgrades.payWithCoinsBttn = PCustomBtn ("UpgradeBuyButton", um, upgrades.onPayWithGoldClick);
-		upgrades.payWithCoinsTxt = PText ("UpgradeCost", upgrades.payWithCoinsBttn.transform);
+		upgrades.payWithCoinsTxt = Label ("UpgradeCost", upgrades.payWithCoinsBttn.transform);
 		upgrades.payWithVideoBttn = PCustomBtn ("UpgradeVideoButton", um, upgrades.onPayWithVideoClick);
 		Btn ("UpgradeSkipButton", um, upgrades.hideUpgradesMenu);
 
@@ -561,8 +547,8 @@ public static partial class Scenes
 		complete.gameCompleteMenu = Add<CanvasGroup> ("GameCompleteMenu", gc);
 		complete.heroImage = Add<Image> ("GameCompleteHero", gc);
 		complete.heroSprites = PSprites (4);
-		complete.topText = PText ("GameCompleteTitle", gc);
-		complete.bottomText = PText ("GameCompleteText", gc);
+		complete.topText = Label ("GameCompleteTitle", gc);
+		complete.bottomText = Label ("GameCompleteText", gc);
 		complete.blackPanel = Add<Image> ("GameCompleteBlackPanel", gc);
 		complete.bronceStar = PSprite ();
 		complete.silverStar = PSprite ();
@@ -574,12 +560,12 @@ public static partial class Scenes
 		data.dataScreenMenu = Make ("DataScreenMenu", Canvas, false);
 		Menu (data.dataScreenMenu);
 		Transform dm = data.dataScreenMenu.transform;
-		data.SpellDataLabel = PText ("DataSpellLines", dm);
-		data.SpellTimeLabel = PText ("DataSpellTime", dm);
-		data.SpellTimeLabelFinal = PText ("DataSpellTimeFinal", dm);
-		data.SpellTimeLabelCounter = PText ("DataSpellTimeCounter", dm);
-		data.SpellTimeLabelUpgrade = PText ("DataSpellTimeUpgrade", dm);
-		data.SpellTimeLabelGameComplete = PText ("DataSpellTimeGameComplete", dm);
+		data.SpellDataLabel = Label ("DataSpellLines", dm);
+		data.SpellTimeLabel = Label ("DataSpellTime", dm);
+		data.SpellTimeLabelFinal = Label ("DataSpellTimeFinal", dm);
+		data.SpellTimeLabelCounter = Label ("DataSpellTimeCounter", dm);
+		data.SpellTimeLabelUpgrade = Label ("DataSpellTimeUpgrade", dm);
+		data.SpellTimeLabelGameComplete = Label ("DataSpellTimeGameComplete", dm);
 	}
 
 	static GameComplete_M playComplete;

@@ -69,6 +69,20 @@ public static partial class Scenes
 		return null;
 	}
 
+	public static GameObject At (string name, Transform parent, float x, float y, bool active = true)
+	{
+		GameObject go = Make (name, parent, active);
+		go.transform.position = new Vector3 (x, y, 0f);
+		return go;
+	}
+
+	public static TMPro.TextMeshProUGUI Label (string name, Transform parent, string text = "")
+	{
+		TMPro.TextMeshProUGUI t = Add<TMPro.TextMeshProUGUI> (name, parent);
+		t.text = text;
+		return t;
+	}
+
 	public static Button Btn (string name, Transform parent, UnityAction onClick)
 	{
 		GameObject go = Make (name, parent);
