@@ -141,8 +141,8 @@ public static class Commands
 			Text t = go.GetComponent<Text> ();
 			Slider s = go.GetComponent<Slider> ();
 			Image i = go.GetComponent<Image> ();
-			Sprite sprite = i == null ? null : i.overrideSprite ?? i.sprite;
-			if (sprite != null && sprite.name != "")
+			Sprite sprite = i == null || !i.enabled ? null : i.overrideSprite ?? i.sprite;
+			if (sprite != null && !string.IsNullOrEmpty (sprite.name))
 				text = "[" + sprite.name + "]";
 			else if (tmp != null)
 				text = tmp.text;
@@ -156,6 +156,8 @@ public static class Commands
 		Character enemy = LevelManager.Ins == null ? null : LevelManager.Ins.currentEnemy;
 		if (Game.isIngame () && enemy != null && enemy.gameObject.activeInHierarchy)
 			Host.Out.WriteLine ("enemy: " + enemy.name + " " + enemy.life + "/" + enemy.totalLife);
+		if (Game.isIngame ())
+			Host.Out.WriteLine ("hearts: " + LevelManager.Ins.heartList.FindAll (h => h.activeInHierarchy).Count);
 		string shape = CardShape ();
 		if (shape != null)
 			Host.Out.WriteLine ("card: " + shape);

@@ -550,9 +550,9 @@ public static partial class Scenes
 		complete.topText = Label ("GameCompleteTitle", gc);
 		complete.bottomText = Label ("GameCompleteText", gc);
 		complete.blackPanel = Add<Image> ("GameCompleteBlackPanel", gc);
-		complete.bronceStar = PSprite ();
-		complete.silverStar = PSprite ();
-		complete.goldStar = PSprite ();
+		complete.bronceStar = MSprite ("BronzeStar");
+		complete.silverStar = MSprite ("SilverStar");
+		complete.goldStar = MSprite ("GoldStar");
 		Btn ("GameCompleteSkipButton", gc, complete.onSkipClick);
 
 		// ---- Data screen (cheats menu switches it on)

@@ -156,7 +156,6 @@ public class StoryManager : MonoBehaviour
     {
 
         canSkip = true;
-        waitToLoadNext();
     }
 
     public void onNextClick ()
@@ -164,7 +163,6 @@ public class StoryManager : MonoBehaviour
         if (!canSkip)
             return;
         SoundFX.Ins.PlayGuiSnd();
-        CancelInvoke("loadNext");
 
         // A zero-length fade snaps alpha to 1 before loadNext starts the 1.8 second fade out.
         canvasGroupTweener.Kill();

@@ -59,11 +59,10 @@ public class MenuJobs
 		using Session s = Launch ();
 		Assert.Equal ("MainMenu", Menus (s));
 		Assert.Equal ("0", Seen (s, "GoldLabel"));
-		Assert.False (GameComplete_M.Ins.starImage.enabled);
+		Assert.Null (Seen (s, "MainMenuStar"));
 		PlayerPrefs.SetInt (Game.KEY_WITCH + DataManager.GAME_COMPLETED_TIMES, 1);
 		Relaunch (s);
-		Assert.True (GameComplete_M.Ins.starImage.enabled);
-		Assert.Same (GameComplete_M.Ins.bronceStar, GameComplete_M.Ins.starImage.sprite);
+		Assert.Equal ("[BronzeStar]", Seen (s, "MainMenuStar"));
 		Assert.Equal ("MainMenu, PromoPopup", Menus (s));
 		Assert.Null (NativeDialogs.Open);
 		Relaunch (s);
@@ -241,11 +240,14 @@ public class MenuJobs
 		Assert.Equal (Loc ("STORY_DIALOG_1_A"), Seen (s, "StoryTextUp"));
 		s.Do ("tap StoryNextButton", "wait 4");
 		Assert.Equal (Loc ("STORY_DIALOG_2"), Seen (s, "StoryTextUp") ?? Seen (s, "StoryTextDown"));
-		s.Do ("wait 6");
+		s.Do ("tap StoryNextButton", "wait 4");
 		Assert.Equal (Loc ("STORY_DIALOG_3_A"), Seen (s, "StoryTextUp"));
 		s.Do ("tap StorySkipButton", "wait 4");
 		Assert.DoesNotContain ("StoryMenu", Menus (s));
 		Assert.Equal (2, Game.state);
+		Character enemy = LevelManager.Ins.currentEnemy;
+		s.Do ("wait 30");
+		Assert.Same (enemy, LevelManager.Ins.currentEnemy);  // the game starts once
 		NoErrors ();
 	}
 

@@ -443,7 +443,7 @@ public class PlayJobs
 		s.Do ("tap ContinueCloseButton");
 		var pages = new System.Collections.Generic.List<string> ();
 		string shown;
-		for (int i = 0; i < 60 && !Menu (shown = s.Do ("wait 1", "show"), "ResultMenu"); i++)
+		for (int i = 0; i < 60 && !Menu (shown = s.Do ("tap StoryNextButton", "wait 1", "show"), "ResultMenu"); i++)
 			if (Value (shown, "StoryTextUp") is string text && !pages.Contains (text))
 				pages.Add (text);
 		Assert.Equal (new[] { 5, 6, 7, 8, 9 }.Select (n => LocalizationManager.Ins.GetLocalizedValue ("STORY_DIALOG_" + n)), pages);
