@@ -12,24 +12,32 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		// The service initializes itself when the app starts; tests may set it false to play a device without ads.
+		// The service initializes itself when the app starts.
 		public static bool isInitialized = true;
+		static Action<ShowResult> closing;
 
 		public static bool IsReady (string placementId)
 		{
 			return isInitialized;
 		}
 
-		// A shown video is watched to its end.
+		// A shown video is watched to its end; its result comes when it closes, on the next frame.
 		public static void Show (string placementId, ShowOptions options)
 		{
 			Host.Out.WriteLine ("Ad: " + placementId + " shown");
-			if (options != null && options.resultCallback != null) options.resultCallback (ShowResult.Finished);
+			closing = options?.resultCallback;
+		}
+
+		public static void HostStep ()
+		{
+			Action<ShowResult> callback = closing;
+			closing = null;
+			if (callback != null) callback (ShowResult.Finished);
 		}
 
 		public static void HostReset ()
 		{
-			isInitialized = true;
+			closing = null;
 		}
 	}
 }

@@ -252,7 +252,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J10_BaseJumpBannerStartsOnStageTwoForGold ()
+	public void J10_BaseJumpBannerStartsOnStageTwoForGoldOrAVideo ()
 	{
 		using Session s = Launch ();
 		CheatGold (s);
@@ -267,6 +267,14 @@ public class MenuJobs
 		Assert.Equal (900, DataManager.Ins.getIntValue (DataManager.Ins.goldKey));
 		Assert.Equal (2, Game.c_Level);
 		Assert.Equal (2, Game.state);
+		Relaunch (s);
+		s.Do ("wait 1", "tap BaseJumpBannerButton");
+		Assert.Contains ("Ad: rewardedVideo shown", s.Do ("tap BaseJumpVideoButton", "wait 4"));
+		Assert.Equal (2, Game.c_Level);
+		Assert.True (Scenes.Find ("Background2").activeSelf);
+		s.Do ("tap PauseButton", "tap PauseMainMenuButton", "wait 1", "tap PlayButton", "wait 4");
+		Assert.Equal (1, Game.c_Level);
+		Assert.True (Scenes.Find ("Background1").activeSelf);
 		NoErrors ();
 	}
 

@@ -62,6 +62,7 @@ namespace UnityEngine
 			Time.Advance ();
 			if (pending >= 0)
 				LoadNow ();
+			UnityEngine.Advertisements.Advertisement.HostStep ();
 			foreach (MonoBehaviour m in All<MonoBehaviour> ())
 				if (m.live && !m.started)
 				{
