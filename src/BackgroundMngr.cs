@@ -1,9 +1,9 @@
 /*
  * One background object per level (backgroundList, level 1 first), each holding its decorations.
- * nextLevel moves the game on after a boss: to the game complete screen past the last level, else to
- * the next level's base, pool and upgrades menu. levelFadeOut fades through black to the current
- * level's background and then calls the next enemy (a new base label after a level change, the
- * first enemy after a base jump).
+ * nextLevel moves the game on after a boss: out of play (and soul strike) to the game complete screen
+ * past the last level, else to the next level's base, pool and upgrades menu. levelFadeOut fades
+ * through black to the current level's background and then calls the next enemy (a new base label
+ * after a level change, the first enemy after a base jump).
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,6 +32,8 @@ public class BackgroundMngr : MonoBehaviour
 	public void nextLevel ()
 	{
 		if (Game.c_Level > Game.MAX_LEVEL) {
+			Game.state = Game.S_MENUS;
+			LevelManager.Ins.cancelSS ();
 			GameComplete_M.Ins.showGameCompleteImage ();
 			return;
 		}

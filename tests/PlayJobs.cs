@@ -228,7 +228,7 @@ public class PlayJobs
 	[Fact]
 	public void Job20_BossOpensUpgradesThenTheNewBaseAndTheLastBossTheGameComplete ()
 	{
-		using Session s = Launch (1, () => PlayerPrefs.SetInt ("Gold", 100));
+		using Session s = Launch (2, () => PlayerPrefs.SetInt ("Gold", 100));  // soul strike is on as the last boss dies
 		Play (s);
 		string shown = PlayUntil (s, sh => Menu (sh, "UpgradesMenu"));
 		Assert.Equal (1, PlayerPrefs.GetInt (Game.KEY_WITCH + DataManager.STAGE_JUMP_2));
@@ -255,7 +255,8 @@ public class PlayJobs
 
 		shown = PlayOn (s, sh => Menu (sh, "GameComplete"));
 		int score = Number (shown, "Score");
-		shown = s.Do ("wait 1", "tap GameCompleteSkipButton", "wait 3", "show");
+		Assert.Equal ("GameComplete", Value (s.Do ("wait 5", "background", "foreground", "show"), "menus"));
+		shown = s.Do ("tap GameCompleteSkipButton", "wait 3", "show");
 		Assert.False (Menu (shown, "GameComplete"));
 		Assert.Equal (1, Game.c_Level);
 		Assert.Equal (score, Number (shown, "Score"));
