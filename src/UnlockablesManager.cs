@@ -362,6 +362,8 @@ public class UnlockablesManager : MonoBehaviour
             {
                 BuyButton.Ins.setInteractable(true);
             }
+            oldUnlockable = c_Unlockable;
+            BuyButton.Ins.updateImages();
             return;
         }
 

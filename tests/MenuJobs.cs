@@ -139,6 +139,11 @@ public class MenuJobs
 		Assert.Equal ("[BuyEquip]", Seen (s, "ShopBuyButton"));
 		s.Do ("tap ShopBuyButton", "swipe left", "wait 1", "tap ShopBuyButton", "swipe left", "wait 1", "tap ShopBuyButton");
 		Assert.Equal ("100", Seen (s, "GoldLabel"));
+		s.Do ("swipe left", "wait 1");
+		Assert.Equal (Loc ("ITEM_MAGE_NAME"), Seen (s, "ItemName"));
+		Assert.Equal ("[BuyLocked]", Seen (s, "ShopBuyButton"));
+		s.Do ("swipe right", "wait 1");
+		Assert.Equal ("[BuyUnequip]", Seen (s, "ShopBuyButton"));
 		s.Do ("tap ShopCloseButton", "wait 1");
 		Assert.Equal ("MainMenu, GoldSetNotice", Menus (s));
 		s.Do ("tap GoldSetNoticeCloseButton", "tap ShopButton", "wait 1", "tap ShopCloseButton", "wait 1");
