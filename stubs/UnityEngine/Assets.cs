@@ -36,13 +36,6 @@ namespace UnityEngine
 				pixels[y * width + x] = color;
 		}
 
-		public Color GetPixel (int x, int y)
-		{
-			x = Mathf.Clamp (x, 0, width - 1);
-			y = Mathf.Clamp (y, 0, height - 1);
-			return pixels[y * width + x];
-		}
-
 		// Copies the source rectangle of the screen to (destX, destY); the screen is blank (clear pixels).
 		public void ReadPixels (Rect source, int destX, int destY)
 		{
@@ -128,8 +121,6 @@ namespace UnityEngine
 
 		[Obsolete ("Use positionCount")]
 		public int numPositions { get { return positionCount; } set { positionCount = value; } }
-
-		public Vector3 GetPosition (int index) { return positions[index]; }
 
 		// Sets as many positions as the array holds, up to positionCount.
 		public void SetPositions (Vector3[] newPositions)

@@ -18,7 +18,5 @@ namespace UnityEngine
 		}
 
 		public Vector3 ScreenToWorldPoint (Vector3 position) { return position; }
-
-		public Vector3 WorldToScreenPoint (Vector3 position) { return position; }
 	}
 }

@@ -16,8 +16,6 @@ namespace UnityEngine
 			Host.invokes.Add (new Host.Invocation (this, methodName, time, repeatRate));
 		}
 
-		public void CancelInvoke () { Host.invokes.RemoveAll (i => ReferenceEquals (i.owner, this)); }
-
 		public void CancelInvoke (string methodName)
 		{
 			Host.invokes.RemoveAll (i => ReferenceEquals (i.owner, this) && i.method == methodName);

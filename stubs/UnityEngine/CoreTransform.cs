@@ -45,12 +45,6 @@ namespace UnityEngine
 			par = null;
 		}
 
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild (int index) { return children [index]; }
-
-		public int GetSiblingIndex () { return par == null ? 0 : par.children.IndexOf (this); }
-
 		public void SetSiblingIndex (int index)
 		{
 			if (par == null)

@@ -118,7 +118,6 @@ namespace UnityEngine
 			SA.Android.App.UM_GameServiceManager.HostReset ();
 			NativeDialogs.HostReset ();
 			CloudConnectorCore.HostReset ();
-			AudioSource.Played.Clear ();
 			EventSystem.current = null;
 			Quitted = gui = false;
 			Errors.Clear ();

@@ -21,9 +21,6 @@ namespace UnityEngine
 			set { filePath = value; values = null; }
 		}
 
-		// Forgets what is in memory; the next call reads the file again.
-		public static void Reload () { values = null; }
-
 		static Dictionary<string, object> Values
 		{
 			get
@@ -144,8 +141,7 @@ namespace UnityEngine
 
 		public static int targetFrameRate = -1;
 
-		// Reachable; only tests switch it off.
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
 		public static SystemLanguage systemLanguage
 		{

@@ -67,8 +67,6 @@ namespace UnityEngine
 
 		public Vector2 position { get { return new Vector2 (x, y); } }
 		public Vector2 size { get { return new Vector2 (width, height); } }
-
-		public bool Contains (Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
 	}
 
 	public static class Mathf
