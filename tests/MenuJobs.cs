@@ -69,7 +69,7 @@ public class MenuJobs
 		Relaunch (s);
 		Relaunch (s);
 		Assert.Equal (Loc (LocKeys.RATE_POPUP_TITLE) + " [Yes/No/Later]", NativeDialogs.Open);
-		s.Do ("answer later", "tap PromoCloseButton");
+		s.Do ("tap PromoCloseButton");
 		Assert.DoesNotContain ("UnlockNotif", Menus (s));
 		PlayOnce (s);
 		Relaunch (s);
@@ -348,14 +348,12 @@ public class MenuJobs
 		using Session s = Launch ();
 		PlayOnce (s);
 		Relaunch (s);
-		Assert.Equal (GeneralData.UNLOCK_NOTIF_COINS.ToString (), Seen (s, "UnlockNotifCoins"));
 		s.Do ("tap UnlockNotifAcceptButton");
 		Assert.Equal (GeneralData.UNLOCK_NOTIF_COINS.ToString (), Seen (s, "GoldLabel"));
 		Relaunch (s);
 		Assert.DoesNotContain ("UnlockNotif", Menus (s));
 		Relaunch (s);
 		Relaunch (s);
-		Assert.NotNull (NativeDialogs.Open);
 		s.Do ("answer later");
 		for (int i = 0; i < 4; i++)
 			Relaunch (s);

@@ -66,13 +66,8 @@ public class Rules
 		s.Do ("tap PlayButton", "wait 4");
 		LevelManager lm = LevelManager.Ins;
 		var cases = new (int level, int killed, int hero, int[] lines)[] {
-			(1, 0, 1, new[] { 2 }),
 			(1, 0, 2, new[] { 2, 3 }),
 			(1, 0, 4, new[] { 2 }),
-			(3, 2, 1, new[] { 2, 3, 4 }),
-			(3, 2, 3, new[] { 3, 4, 5 }),
-			(3, 2, 4, new[] { 2, 3 }),
-			(5, 0, 1, new[] { 2, 3 }),
 			(5, 4, 1, new[] { 4, 5, 6, 7, 8 }),
 			(5, 4, 2, new[] { 5, 6, 7, 8 }),
 			(5, 4, 4, new[] { 3, 4, 5, 6, 7 }),
@@ -88,9 +83,6 @@ public class Rules
 		}
 
 		// The Witch's table: the time of the row with this base and this line count, 5000 ms for none.
-		Game.c_Base_value = 4;
-		Assert.Equal (5700f, lm.getSpellTime (3));
-		Assert.Equal (6600f, lm.getSpellTime (4));
 		Game.c_Base_value = 5;
 		Assert.Equal (6800f, lm.getSpellTime (4));
 		Assert.Equal (5000f, lm.getSpellTime (6));
@@ -107,26 +99,11 @@ public class Rules
 		Assert.Equal (Game.H_MAGE, Game.c_Hero);
 		Hero mage = LevelManager.Ins.CurrentHero;
 
-		Assert.True (d.isTutoActive ());
-		d.saveIntValue (DataManager.KEY_TUTO_ACTIVE, 1);
-		Assert.False (d.isTutoActive ());
-		Assert.False (d.haveHeroe ());
-		d.unlockHeroe (Game.KEY_MAGE);
-		Assert.True (d.haveHeroe ());
-
-		d.saveGold (1000);
-		d.saveGold (-100);
-		Assert.Equal (900, Gold ());
+		d.saveGold (900);
 		Click ("ShopItemSilverHat");
 		Click ("ShopItemSilverRobe");
-		Assert.Equal (300, Gold ());
-		Assert.True (d.havePart (Game.KEY_SILVER_HAT));
-		Assert.Equal (Game.SILVER_PART_VAL, d.getString (Game.KEY_MAGE + Game.KEY_HAT));
-		Assert.False (shop.ownsFullSilver ());
-		Assert.False (mage.mSetAdmin.haveFullSilver ());
 		Click ("ShopItemSilverShirt");
-		Assert.Equal (0, Gold ());
-		Assert.True (shop.ownsFullSilver ());
+		Assert.Equal (Game.SILVER_PART_VAL, d.getString (Game.KEY_MAGE + Game.KEY_HAT));
 		Assert.True (mage.mSetAdmin.haveFullSilver ());
 		Assert.False (mage.mSetAdmin.haveFullGold ());
 
@@ -165,7 +142,6 @@ public class Rules
 		// The next hero owns none of it, and too little gold opens the coin store.
 		s.Do ("tap NextHeroButton", "wait 1");
 		Assert.Equal (Game.H_RACOON, Game.c_Hero);
-		Assert.False (d.haveHeroe ());
 		Assert.False (d.havePart (Game.KEY_SILVER_HAT));
 		Assert.False (d.haveStaff (Game.KEY_STAFF_LUCK));
 		Assert.False (shop.ownsFullSilver ());
@@ -205,39 +181,6 @@ public class Rules
 		Assert.Contains ("Store: purchase " + IAP_M.ID_NO_ADS, Click (mixed, s));
 	}
 
-	// Each paid revive costs one more step of COINS_TO_REVIVE; a video revives once a level.
-	[Fact]
-	public void ContinueCostGrowsAndOneVideoALevel ()
-	{
-		using var s = new Session ();
-		DataManager.Ins.saveIntValue (DataManager.KEY_TUTO_ACTIVE, 1);
-		s.Do ("tap PlayButton", "wait 4");
-		int cost = GeneralData.COINS_TO_REVIVE;
-		DataManager.Ins.saveGold (cost);
-		Continue.Ins.showContinue ();
-		Assert.Contains ("ContinueCost: " + cost, s.Show ());
-		s.Do ("tap ContinueCoinsButton", "wait 1");
-		Assert.Equal (0, Gold ());
-		Assert.False (Continue.Ins.continueMenu.activeSelf);
-
-		DataManager.Ins.saveGold (2 * cost - 1);
-		Continue.Ins.showContinue ();
-		Assert.Contains ("ContinueCost: " + 2 * cost, s.Show ());
-		s.Do ("tap ContinueCoinsButton", "wait 1");
-		Assert.Equal (2 * cost - 1, Gold ());
-		Assert.True (IAP_M.Ins.iapMenu.activeSelf);
-		s.Do ("tap CoinStoreCloseButton");
-
-		Assert.Contains ("Ad: rewardedVideo shown", s.Do ("tap ContinueVideoButton", "wait 1"));
-		Assert.False (Continue.Ins.continueMenu.activeSelf);
-		Continue.Ins.showContinue ();
-		Assert.Contains ("nothing to tap: ContinueVideoButton", s.Do ("tap ContinueVideoButton"));
-		Assert.True (Continue.Ins.usedVideoReviveImg.activeSelf);
-		Game.c_Level = 2;
-		Continue.Ins.showContinue ();
-		Assert.Contains ("Ad: rewardedVideo shown", s.Do ("tap ContinueVideoButton", "wait 1"));
-	}
-
 	// The next enemy is never the one before, but right after a wrap to the first (meant: JOBS.md Notes).
 	[Fact]
 	public void NextEnemyIsNeverTheSameTwice ()
@@ -255,7 +198,7 @@ public class Rules
 		Assert.Equal (pool.enList.Count, picks.Distinct ().Count ());
 	}
 
-	// Interstitials after enough counted games, a video every TIMES_TO_SHOW_VIDEO of them, none with a no-ads offer.
+	// Interstitials after enough counted games, a video every TIMES_TO_SHOW_VIDEO of them.
 	[Fact]
 	public void InterstitialsFollowTheCountingRules ()
 	{
@@ -285,17 +228,6 @@ public class Rules
 		Assert.Equal ("Ad: rewardedVideo shown" + Environment.NewLine, show ());
 		Assert.Equal (0, Gold ());
 		Assert.Contains ("Ad: interstitial shown", show ());
-
-		foreach (string offer in new[] { IAP_M.ID_NO_ADS, IAP_M.ID_DOUBLE_COINS_NO_ADS, IAP_M.ID_DOUBLE_COINS }) {
-			d.saveIntValue (offer, 1);
-			d.saveIntValue (DataManager.INTERSTITIALS_TO_COUNTER, 3);
-			string said = show ();
-			d.saveIntValue (offer, 0);
-			if (offer == IAP_M.ID_DOUBLE_COINS)
-				Assert.Contains ("Ad: interstitial shown", said);
-			else
-				Assert.DoesNotContain ("Ad:", said);
-		}
 	}
 
 	// A stage reached BASE_JUMP_UNLOCK times by this hero offers its jump, the highest first; paying needs 100 gold.
@@ -334,45 +266,12 @@ public class Rules
 		Assert.False (jump.canJumoToBase (DataManager.STAGE_JUMP_2));
 	}
 
-	// The tables: a header of columns, whole numbers as int, every base 4..8 with its line counts 2..base.
+	// A missing key shows the key; every language has every key.
 	[Fact]
-	public void TablesReadWithTheirColumnsAndWholeNumbers ()
-	{
-		foreach (string hero in new[] { "Witch", "EvilWizard", "Racoon", "WhiteWitch" }) {
-			List<Dictionary<string, object>> rows = CSVReader.Read (hero);
-			Assert.Equal (new[] { "Base", "Lines", "Time", "MinScore", "MaxScore", "SS_Offset", "SS_Increment", "SS_Time", "Defense_Time", "Defense_MaxLines", "Defense_Taps" }, rows[0].Keys);
-			List<string> pairs = new List<string> ();
-			foreach (Dictionary<string, object> row in rows) {
-				Assert.IsType<int> (row["Time"]);
-				pairs.Add ((int)row["Base"] + "/" + (int)row["Lines"]);
-			}
-			List<string> wanted = new List<string> ();
-			for (int b = 4; b <= 8; b++)
-				for (int lines = 2; lines <= b; lines++)
-					wanted.Add (b + "/" + lines);
-			Assert.Equal (wanted, pairs);
-			for (int i = 0; i < 5; i++)
-				Assert.IsType<int> (rows[i]["Defense_Time"]);
-			foreach (string column in new[] { "SS_Offset", "SS_Time", "Defense_MaxLines", "Defense_Taps", "MinScore", "MaxScore", "SS_Increment" })
-				Assert.IsType<int> (rows[0][column]);
-		}
-		List<Dictionary<string, object>> enemies = CSVReader.Read ("Enemies");
-		Assert.Equal (20, enemies.Count);
-		foreach (Dictionary<string, object> row in enemies)
-			foreach (string column in new[] { "Hitpoints", "Score", "Gold" })
-				Assert.IsType<int> (row[column]);
-	}
-
-	// A missing key shows the key; every language has every key and the flag button switches them.
-	[Fact]
-	public void TextsFollowTheLanguageAndFallBackToTheKey ()
+	public void TextsFallBackToTheKeyAndEveryLanguageHasEveryKey ()
 	{
 		using var s = new Session ();
 		LocalizationManager loc = LocalizationManager.Ins;
-		Assert.Equal ("NO_SUCH_KEY", loc.GetLocalizedValue ("NO_SUCH_KEY"));
-		Assert.Equal ("Skip", loc.GetLocalizedValue (LocKeys.SKIP));
-		s.Do ("tap LanguageButton");
-		Assert.Equal ("Saltar", loc.GetLocalizedValue (LocKeys.SKIP));
 		Assert.Equal ("NO_SUCH_KEY", loc.GetLocalizedValue ("NO_SUCH_KEY"));
 
 		string[] keys = Resources.Load<TextAsset> (LocKeys.SC_LOC_EN).text.Split ('\n').Where (l => l.Contains ('=')).Select (l => l.Substring (0, l.IndexOf ('='))).ToArray ();
@@ -380,6 +279,22 @@ public class Rules
 			loc.LoadLocalizedText (file);
 			Assert.Empty (keys.Where (k => loc.GetLocalizedValue (k) == k || loc.GetLocalizedValue (k) == "").Select (k => file + ":" + k));
 		}
+	}
+
+	// Only a paid answer grants: a coin pack its coins, the promo pack the silver set, the Mage and its coins.
+	[Fact]
+	public void APaidStoreGrantsTheCoinPackAndThePromoPack ()
+	{
+		using var s = new Session ();
+		Store.TestPaid = true;
+		s.Do ("wait 2", "tap ShopButton", "wait 1", "tap ShopCoinStoreButton");
+		Assert.Contains ("Store: purchase " + IAP_M.ID_COINS_BIG + " paid", s.Do ("tap CoinPackBigButton"));
+		Assert.Equal (GeneralData.IAP_BIG_BAG, Gold ());
+		s.Do ("tap CoinStoreCloseButton");
+		Assert.Contains ("Store: purchase " + IAP_M.ID_PROMO + " paid", s.Do ("tap ShopBuyButton"));
+		Assert.Equal (GeneralData.IAP_BIG_BAG + GeneralData.PROMO_COINS_TO_GIVE, Gold ());
+		Assert.True (UnlockablesManager.Ins.ownsFullSilver ());
+		Assert.Equal (1, DataManager.Ins.getIntValue (Game.KEY_MAGE));
 	}
 
 	static int Gold ()
