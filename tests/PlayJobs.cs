@@ -131,9 +131,9 @@ public class PlayJobs
 		Assert.Equal (card, Value (s.Show (), "card"));
 		Assert.Equal (Enemy.totalLife, Enemy.life);
 
-		Assert.True (Scenes.Find ("Heart1").activeSelf);
+		Assert.Equal ("1", Value (shown, "hearts"));
 		shown = s.Do ("wait 6", "show");
-		Assert.False (Scenes.Find ("Heart1").activeSelf);
+		Assert.Equal ("0", Value (shown, "hearts"));
 		Assert.False (Menu (shown, "ContinueMenu"));
 		Assert.Equal (card, Value (shown, "card"));
 		shown = s.Do ("wait 8", "show");
