@@ -76,7 +76,7 @@ namespace DG.Tweening
 
 		public static Tweener To (DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
 		{
-			return Make (null, getter, setter, endValue, duration, (a, b, f) => a + (b - a) * f);
+			return Make (null, getter, setter, endValue, duration, ShortcutExtensions.Lerp);
 		}
 
 		public static Tweener To (DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
@@ -156,7 +156,7 @@ namespace DG.Tweening
 
 	public static class ShortcutExtensions
 	{
-		static float Lerp (float a, float b, float f) { return a + (b - a) * f; }
+		internal static float Lerp (float a, float b, float f) { return a + (b - a) * f; }
 		static Vector3 Lerp (Vector3 a, Vector3 b, float f) { return a + (b - a) * f; }
 
 		public static Tweener DOFade (this CanvasGroup target, float endValue, float duration)
@@ -164,22 +164,24 @@ namespace DG.Tweening
 			return DOTween.Make (target, () => target.alpha, x => target.alpha = x, endValue, duration, Lerp);
 		}
 
+		// Tweens the alpha of the colour the target keeps.
+		static Tweener FadeAlpha (UnityEngine.Object target, Func<Color> get, Action<Color> set, float endValue, float duration)
+		{
+			return DOTween.Make (target, () => get ().a, x => {
+				Color c = get ();
+				c.a = x;
+				set (c);
+			}, endValue, duration, Lerp);
+		}
+
 		public static Tweener DOFade (this Graphic target, float endValue, float duration)
 		{
-			return DOTween.Make (target, () => target.color.a, x => {
-				Color c = target.color;
-				c.a = x;
-				target.color = c;
-			}, endValue, duration, Lerp);
+			return FadeAlpha (target, () => target.color, c => target.color = c, endValue, duration);
 		}
 
 		public static Tweener DOFade (this SpriteRenderer target, float endValue, float duration)
 		{
-			return DOTween.Make (target, () => target.color.a, x => {
-				Color c = target.color;
-				c.a = x;
-				target.color = c;
-			}, endValue, duration, Lerp);
+			return FadeAlpha (target, () => target.color, c => target.color = c, endValue, duration);
 		}
 
 		public static Tweener DOFade (this AudioSource target, float endValue, float duration)
