@@ -1,5 +1,4 @@
 // Jobs 1 to 14 of shared/JOBS.md (the menus), each driven from the start with the commands a player types.
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -22,8 +21,7 @@ public class MenuJobs
 	// The value `show` prints for an object, or null when it isn't shown.
 	static string Seen (Session s, string name)
 	{
-		Match m = Regex.Match (s.Show (), "^" + name + ": (.*)$", RegexOptions.Multiline);
-		return m.Success ? m.Groups[1].Value : null;
+		return Session.Value (s.Show (), name);
 	}
 
 	static string Menus (Session s)

@@ -3,16 +3,10 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Session;
 
 public class PlayJobs
 {
-	// What `show` printed on the line "name: value", or null.
-	static string Value (string shown, string name)
-	{
-		string line = shown.Split ('\n').Select (l => l.TrimEnd ('\r')).FirstOrDefault (l => l.StartsWith (name + ": "));
-		return line == null ? null : line.Substring (name.Length + 2);
-	}
-
 	static int Number (string shown, string name)
 	{
 		return int.Parse (Value (shown, name).Split (' ')[0]);

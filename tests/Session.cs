@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -47,6 +48,13 @@ public sealed class Session : IDisposable
 	public string Show ()
 	{
 		return Do ("show");
+	}
+
+	// What `show` printed on the line "name: value", or null.
+	public static string Value (string shown, string name)
+	{
+		string line = shown.Split ('\n').Select (l => l.TrimEnd ('\r')).FirstOrDefault (l => l.StartsWith (name + ": "));
+		return line == null ? null : line.Substring (name.Length + 2);
 	}
 
 	public void Dispose ()
