@@ -32,10 +32,12 @@ public class GooglePlay : MonoBehaviour
     }
 
 	void Start () {
-        Singleton<UM_GameServiceManager>.Instance.ResetAchievements();
-
         if (DataManager.Ins.getIntValue(DataManager.KEY_GOOGLE_PLAY) == 0) {
             Singleton<UM_GameServiceManager>.Instance.Connect ();
+        }
+
+        if (isConnected) {
+            return;
         }
 
         googlePlayBtn.setOff();
@@ -43,6 +45,11 @@ public class GooglePlay : MonoBehaviour
         leadersBtn.setInteractable(false);
         leadersBtnRes.setInteractable(false);
 
+    }
+
+    void OnDestroy() {
+        UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+        UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
     }
     
     public void showAndroidConnectionAsk() {

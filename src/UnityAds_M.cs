@@ -30,6 +30,13 @@ public class UnityAds_M : MonoBehaviour
         UM_AdManager.OnInterstitialLoadFail += HandleOnInterstitialLoadFail;
         UM_AdManager.OnInterstitialClosed += HandleOnInterstitialClosed;
 	}
+
+	void OnDestroy ()
+	{
+		UM_AdManager.OnInterstitialLoaded -= HandleOnInterstitialLoaded;
+		UM_AdManager.OnInterstitialLoadFail -= HandleOnInterstitialLoadFail;
+		UM_AdManager.OnInterstitialClosed -= HandleOnInterstitialClosed;
+	}
 	
 	
 	void Start () 

@@ -60,12 +60,6 @@ namespace SA.Android.App
 			if (OnPlayerDisconnected != null) OnPlayerDisconnected ();
 		}
 
-		public void ResetAchievements ()
-		{
-			Achievements.Clear ();
-			Host.Out.WriteLine ("GooglePlay: achievements reset");
-		}
-
 		public void UnlockAchievement (string id)
 		{
 			if (state != UM_ConnectionState.CONNECTED) {

@@ -83,6 +83,8 @@ public class MenuJobs
 		Assert.Equal ("[Stats1]", Seen (s, "HeroStats"));
 		s.Do ("tap NextHeroButton", "wait 1");
 		Assert.Equal ("[Stats2]", Seen (s, "HeroStats"));
+		Assert.True (CharacterSelection.Ins.backgroundList[1].activeSelf);
+		Assert.False (CharacterSelection.Ins.backgroundList[0].activeSelf);
 		Assert.Equal (Loc (LocKeys.DIFFICULTY_HARD_WORD), Seen (s, "DifficultyLabel"));
 		Assert.Equal ("Unlock", Seen (s, "UnlockHeroLabel"));
 		Assert.Contains ("nothing to tap: PlayButton", s.Do ("tap PlayButton"));
@@ -297,6 +299,12 @@ public class MenuJobs
 		s.Do ("tap SettingsButton");
 		Assert.Contains ("GooglePlay: connected", s.Do ("tap GooglePlayToggle"));
 		Assert.Contains ("GooglePlay: leaderboards UI", s.Do ("tap SettingsCloseButton", "tap MenuLeaderboardButton"));
+		// A scene reload keeps what was earned, and the connection's buttons.
+		CheatGold (s);
+		s.Do ("tap NextHeroButton", "wait 1", "tap UnlockHeroButton", "wait 1", "tap ShopBuyButton", "tap ShopCloseButton", "wait 1");
+		s.Do ("tap PlayButton", "wait 4", "tap PauseButton", "tap PauseResetButton", "wait 3");
+		Assert.Contains ("GooglePlay: leaderboards UI", s.Do ("tap MenuLeaderboardButton"));
+		Assert.Contains (AchievementManager.KEY_UNLOCK_MAGE, s.Do ("tap AchievementsButton"));
 		NoErrors ();
 	}
 
