@@ -92,8 +92,7 @@ public class CharacterSelection : MonoBehaviour
 		LevelManager.Ins.CurrentHero.mSetAdmin.checkSet ();
 		LevelManager.Ins.CurrentHero.setIdle ();
 
-		// Only the first background is shown here, whatever iter is.
-		backgroundList [0].SetActive (true);
+		backgroundList [iter].SetActive (true);
 
 		statsImage.overrideSprite = statsList [iter];
 
