@@ -245,6 +245,6 @@ public class ResultScreen : MonoBehaviour {
     }
 
     public void goldAnimCompleted(){
-        LootManager.Ins.isIncrementingGold = true;
+        LootManager.Ins.isIncrementingGold = false;
     }
 }

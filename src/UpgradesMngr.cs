@@ -96,7 +96,7 @@ public class UpgradesMngr : MonoBehaviour
 		}
 		else
 		{
-			payWithCoinsBttn.setInteractable(true);
+			payWithCoinsBttn.setInteractable(false);
 			SoundFX.Ins.Play(SoundFX.Ins.unlockSnd);
 			addGoldAnim();	
 		}		
@@ -222,7 +222,7 @@ public class UpgradesMngr : MonoBehaviour
 
 	public void goldAnimCompleted()
 	{
-		LootManager.Ins.isIncrementingGold = true;
+		LootManager.Ins.isIncrementingGold = false;
 		onPayComplete();		
 	}
 }

@@ -242,7 +242,7 @@ public class PlayJobs
 		shown = PlayUntil (s, sh => Menu (sh, "UpgradesMenu"));
 		Assert.True (longer.seen);
 		int gold = PlayerPrefs.GetInt ("Gold");
-		s.Do ("tap UpgradeCoinsButton", "tap UpgradeBuyButton", "wait 1");
+		s.Do ("tap UpgradeCoinsButton", "tap UpgradeBuyButton", "tap UpgradeBuyButton", "wait 1");
 		Assert.Equal (gold - 50, PlayerPrefs.GetInt ("Gold"));
 		Assert.True (UpgradesMngr.Ins.PASIVE_COINS_RATE);
 		Assert.False (Menu (s.Show (), "UpgradesMenu"));
