@@ -191,7 +191,7 @@ public class ShapeValidator : MonoBehaviour
             if (pos1 == lastPos)
             {
                 pos2 = i;
-                if (foundASecond(_validNodes, _drawNodes, pos2, vHasADonut, ref backwards))
+                if (foundASecond(_validNodes, _drawNodes, pos2, vIsADonut, ref backwards))
                 {
                     foundStartPoint = true;
                     break;
@@ -205,12 +205,12 @@ public class ShapeValidator : MonoBehaviour
             return false;
         }
 
-        pos2 = getNextPos(pos2, _drawNodes, backwards, vHasADonut);
+        pos2 = getNextPos(pos2, _drawNodes, backwards, vIsADonut);
 
         // check the last nodes
         for (int i = 2; i < _validNodes.Length; i++)
         {
-            pos2 = getNextPos(pos2, _drawNodes, backwards, vHasADonut);
+            pos2 = getNextPos(pos2, _drawNodes, backwards, vIsADonut);
 
             if (pos2 == -1 || pos2 >= _drawNodes.Length)
             {

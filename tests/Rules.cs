@@ -31,6 +31,7 @@ public class Rules
 		Assert.True (ShapeValidator.isValid (repeated, new[] { 1, 2, 3, 1, 4 }));
 		Assert.True (ShapeValidator.isValid (repeated, new[] { 4, 1, 3, 2, 1 }));
 		Assert.False (ShapeValidator.isValid (repeated, new[] { 1, 2, 3, 5, 4 }));
+		Assert.False (ShapeValidator.isValid (repeated, new[] { 2, 3, 1, 4, 1 }));
 
 		Assert.True (ShapeValidator.isValidInOrder (open, new[] { 1, 4, 2 }));
 		Assert.False (ShapeValidator.isValidInOrder (open, new[] { 2, 4, 1 }));
