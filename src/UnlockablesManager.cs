@@ -84,8 +84,9 @@ public class UnlockablesManager : MonoBehaviour
 
     void Update()
     {
-        // Does nothing while the menu is closed. While it is open, the buy button's interactable
-        // state and the dimming of items are reapplied every frame.
+        // Does nothing while the menu is closed. While it is open, the buy button is disabled
+        // during a drag or a page change (checkItemData enables it again) and the dimming of items
+        // is reapplied every frame.
         if (!isMenuOpen)
         {
             return;
@@ -94,10 +95,6 @@ public class UnlockablesManager : MonoBehaviour
         if (isDraggin || isBloquedTime)
         {
             BuyButton.Ins.setInteractable(false);
-        }
-        else
-        {
-            BuyButton.Ins.setInteractable(true);
         }
 
         setTransparent();
