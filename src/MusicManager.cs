@@ -22,7 +22,7 @@ public class MusicManager : MonoBehaviour
 	[Header("Tracks List B")]
 	public List<AudioSource> trackListB;
 
-	private List<AudioSource> trackList;
+	private List<AudioSource> trackList = new List<AudioSource>();
 
 	private float fadeTime = 0.6f;
 	private float loopTime = 13.7f;
