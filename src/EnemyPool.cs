@@ -38,7 +38,7 @@ public class EnemyPool : MonoBehaviour
 		pos = Random.Range (0, enList.Count);
 
 		// Example: with 3 enemies, a last pick of 2 and a roll of 2, pos becomes 3 and wraps to 0
-		// below. enemyPosUsed keeps the unwrapped 3.
+		// below. enemyPosUsed keeps the wrapped 0.
 		checkRepeatedEnemy ();
 
 		if (pos >= enList.Count) {
@@ -70,7 +70,7 @@ public class EnemyPool : MonoBehaviour
 			pos++;
 		}
 
-		enemyPosUsed = pos;
+		enemyPosUsed = pos % enList.Count;
 	}
 
 	public void setPoolByBase ()

@@ -113,6 +113,7 @@ public class LevelManager : MonoBehaviour
         int timesToCheck = 100;
         if(mValidNodes == null || mValidNodes_old == null){
             mValidNodes = SpellMaker.Ins.getSpell(_base, _lines);
+            mValidNodes_old = mValidNodes;
         }else{
             mValidNodes_old = SpellMaker.Ins.getSpell(_base, _lines);
 

@@ -112,7 +112,7 @@ public class MainMenuManager : MonoBehaviour
         Vector3 localPos = heroVerticalPos.position;
         localPos.x = statsObj.position.x;
         localPos.z = statsObj.position.z;
-        statsObj.position = heroVerticalPos.position;
+        statsObj.position = localPos;
 
         leftArrowObj.position = leftArrowPos.position;
         rightArrowObj.position = rightArrowPos.position;
@@ -173,7 +173,7 @@ public class MainMenuManager : MonoBehaviour
     {
         Vector3 pos = goldIniPos;
         pos.x += 5;
-        goldImage.position = pos;
+        goldImage.localPosition = pos;
         goldImage.gameObject.SetActive(false);
     }
 

@@ -75,6 +75,9 @@ public class StoryManager : MonoBehaviour
     public void skipStory ()
     {
         SoundFX.Ins.PlayGuiSnd();
+        canvasGroupTweener.Kill();
+        CancelInvoke("startStoryA");
+        CancelInvoke("startStory5Delay");
 
         // A storyPart of 0, which hideStoryMenu sets, matches neither branch, so a skip at that
         // point only plays the sound.

@@ -64,9 +64,9 @@ public class TextureDraw : MonoBehaviour
         if (dx > dy)
         {
             // Trace from (0,0) to (4,2): dx is 8, dy is 4 and fraction starts at 0. The loop sets
-            // (1,1), (2,1) and (3,2), then stops once x is one step from x1.
+            // (1,1), (2,1), (3,2) and (4,2), then stops once x reaches x1.
             fraction = dy - (dx >> 1);
-            while (Mathf.Abs(x0 - x1) > 1)
+            while (Mathf.Abs(x0 - x1) > 0)
             {
                 if (fraction >= 0)
                 {
@@ -81,7 +81,7 @@ public class TextureDraw : MonoBehaviour
         else
         {
             fraction = dx - (dy >> 1);
-            while (Mathf.Abs(y0 - y1) > 1)
+            while (Mathf.Abs(y0 - y1) > 0)
             {
                 if (fraction >= 0)
                 {

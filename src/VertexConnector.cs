@@ -110,7 +110,7 @@ public class VertexConnector : MonoBehaviour {
 
 	public void GroupResize(int Size, ref int[] Group) {
 		int[] newGroup = new int[Size];
-		for (int i = 1; i < Mathf.Min(Size, Group.Length); i++) {
+		for (int i = 0; i < Mathf.Min(Size, Group.Length); i++) {
 			newGroup[i] = Group[i];
 		}
 		Group = newGroup;
