@@ -133,6 +133,7 @@ public class UpgradesMngr : MonoBehaviour
 	
 	public void payWithVideo()
 	{		
+		payWithVideoBttn.setInteractable(false);
 		unlockUpgrade();
 		Invoke ("onPayDelay",0.5f);	
 		

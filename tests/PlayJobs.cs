@@ -226,7 +226,8 @@ public class PlayJobs
 		Play (s);
 		string shown = PlayUntil (s, sh => Menu (sh, "UpgradesMenu"));
 		Assert.Equal (1, PlayerPrefs.GetInt (Game.KEY_WITCH + DataManager.STAGE_JUMP_2));
-		string ad = s.Do ("tap UpgradeTimeButton", "tap UpgradeVideoButton", "wait 1");
+		string ad = s.Do ("tap UpgradeTimeButton", "tap UpgradeVideoButton", "tap UpgradeVideoButton", "wait 1");
+		Assert.Equal (1, ad.Split ("Ad: rewardedVideo shown").Length - 1);
 		Assert.Contains ("Ad: rewardedVideo shown", ad);
 		shown = s.Show ();
 		Assert.False (Menu (shown, "UpgradesMenu"));
