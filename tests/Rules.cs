@@ -1,4 +1,4 @@
-// The rules the jobs rest on, each group through the game's own code as the scene joins it.
+// The rules that the menus and play rest on, each group through the game's own code as the scene joins it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -182,7 +182,7 @@ public class Rules
 		Assert.Contains ("Store: purchase " + IAP_M.ID_NO_ADS, Click (mixed, s));
 	}
 
-	// The next enemy is never the one before, but right after a wrap to the first (meant: JOBS.md Notes).
+	// The next enemy is never the one before, a wrap to the first included.
 	[Fact]
 	public void NextEnemyIsNeverTheSameTwice ()
 	{
@@ -195,7 +195,7 @@ public class Rules
 			picks.Add (e);
 		}
 		for (int n = 1; n < picks.Count; n++)
-			Assert.True (picks[n] != picks[n - 1] || picks[n] == pool.enList[0], "repeat of " + picks[n].name + " at " + n);
+			Assert.True (picks[n] != picks[n - 1], "repeat of " + picks[n].name + " at " + n);
 		Assert.Equal (pool.enList.Count, picks.Distinct ().Count ());
 	}
 

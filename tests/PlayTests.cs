@@ -1,11 +1,11 @@
-// Jobs 15 to 25 of shared/JOBS.md (play): each launched as a player launches the game and played with typed commands.
+// Play: each launched as a player launches the game and played with typed commands.
 using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Session;
 
-public class PlayJobs
+public class PlayTests
 {
 	static int Number (string shown, string name)
 	{
@@ -88,7 +88,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job15_DrawnShapeHurtsKillsPaysAndNextEnemyComes ()
+	public void DrawnShapeHurtsKillsPaysAndNextEnemyComes ()
 	{
 		using Session s = Launch ();
 		string shown = Play (s);
@@ -109,7 +109,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job16_WrongShapeShakesKeepsShapeAndTimeOutCostsAHeartThenTheContinue ()
+	public void WrongShapeShakesKeepsShapeAndTimeOutCostsAHeartThenTheContinue ()
 	{
 		// A full silver outfit worn gives one heart.
 		using Session s = Launch (1, () => {
@@ -136,7 +136,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job17_GestureTutorialShowsTheHandUntilDrawnAndNotWhenOff ()
+	public void GestureTutorialShowsTheHandUntilDrawnAndNotWhenOff ()
 	{
 		using (Session s = new Session ()) {
 			string shown = Play (s);
@@ -158,7 +158,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job18_FullBarGivesSoulStrikeWithTwoPointShapesUntilItsTimeEnds ()
+	public void FullBarGivesSoulStrikeWithTwoPointShapesUntilItsTimeEnds ()
 	{
 		using Session s = new Session ();
 		Play (s);
@@ -190,7 +190,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job19_DangerLabelBringsTheBossWhoseDefenceIsBlockedByTapsOrHitsTheHero ()
+	public void DangerLabelBringsTheBossWhoseDefenceIsBlockedByTapsOrHitsTheHero ()
 	{
 		using Session s = Launch ();
 		Play (s);
@@ -220,7 +220,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job20_BossOpensUpgradesThenTheNewBaseAndTheLastBossTheGameComplete ()
+	public void BossOpensUpgradesThenTheNewBaseAndTheLastBossTheGameComplete ()
 	{
 		using Session s = Launch (2, () => PlayerPrefs.SetInt ("Gold", 100));  // soul strike is on as the last boss dies
 		Play (s);
@@ -263,7 +263,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job21_ContinueWithCoinsCostsMoreEachTimeOneVideoALevelAndCloseEndsInTheResult ()
+	public void ContinueWithCoinsCostsMoreEachTimeOneVideoALevelAndCloseEndsInTheResult ()
 	{
 		using Session s = Launch (1, () => PlayerPrefs.SetInt ("Gold", 100));
 		Play (s);
@@ -292,7 +292,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job22_PauseFreezesAndResumesMainMenuCountsAnInterstitialRetryResetAndBackgroundPause ()
+	public void PauseFreezesAndResumesMainMenuCountsAnInterstitialRetryResetAndBackgroundPause ()
 	{
 		using Session s = Launch ();
 		Play (s);
@@ -325,7 +325,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job23_ResultShowsScoreAndBestChestPaysAVideoShareGivesCoinsOnce ()
+	public void ResultShowsScoreAndBestChestPaysAVideoShareGivesCoinsOnce ()
 	{
 		using Session s = Launch ();
 		Play (s);
@@ -376,7 +376,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job24_InterstitialsFollowTheCountAndNoAdsSkipsThem ()
+	public void InterstitialsFollowTheCountAndNoAdsSkipsThem ()
 	{
 		using (Session s = Launch ()) {
 			Assert.DoesNotContain ("Ad: interstitial shown", LoseAGame (s));
@@ -394,7 +394,7 @@ public class PlayJobs
 	}
 
 	[Fact]
-	public void Job25_DecorationsLightningFlashFpsLineTextureHapticsLinkAndLogViewer ()
+	public void DecorationsLightningFlashFpsLineTextureHapticsLinkAndLogViewer ()
 	{
 		using Session s = Launch ();
 		Assert.StartsWith ("60 fps", Value (s.Do ("wait 2", "show"), "FPSLabel"));
@@ -429,7 +429,7 @@ public class PlayJobs
 		Assert.Empty (Host.Errors);
 	}
 	[Fact]
-	public void Job09_StoryGameLostAfterBase6PlaysPages5To9ThenTheResult ()
+	public void StoryGameLostAfterBase6PlaysPages5To9ThenTheResult ()
 	{
 		using Session s = Launch ();
 		s.Do ("wait 2", "tap StoryButton", "wait 1", "tap StorySkipButton", "wait 4");

@@ -1,8 +1,8 @@
-// Jobs 1 to 14 of shared/JOBS.md (the menus), each driven from the start with the commands a player types.
+// The menus, each driven from the start with the commands a player types.
 using UnityEngine;
 using Xunit;
 
-public class MenuJobs
+public class MenuTests
 {
 	// A launch with the main menu's entrance done.
 	static Session Launch ()
@@ -52,7 +52,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J01_StartShowsMainMenuThenPromoRateAndUnlockNotice ()
+	public void StartShowsMainMenuThenPromoRateAndUnlockNotice ()
 	{
 		using Session s = Launch ();
 		Assert.Equal ("MainMenu", Menus (s));
@@ -77,7 +77,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J02_HeroChoiceWrapsAndLockedHeroesCannotPlay ()
+	public void HeroChoiceWrapsAndLockedHeroesCannotPlay ()
 	{
 		using Session s = Launch ();
 		Assert.Equal ("[Stats1]", Seen (s, "HeroStats"));
@@ -100,7 +100,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J03_UnlockHeroOpensItsShopItemAndBuysWithGold ()
+	public void UnlockHeroOpensItsShopItemAndBuysWithGold ()
 	{
 		using Session s = Launch ();
 		s.Do ("tap NextHeroButton", "wait 1", "tap UnlockHeroButton", "wait 1");
@@ -121,7 +121,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J04_ShopPagesBuysEquipsAndRefusesPaidOffers ()
+	public void ShopPagesBuysEquipsAndRefusesPaidOffers ()
 	{
 		using Session s = Launch ();
 		CheatGold (s);
@@ -157,7 +157,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J05_CoinPacksAndPromoAskTheStoreWhichRefuses ()
+	public void CoinPacksAndPromoAskTheStoreWhichRefuses ()
 	{
 		using Session s = Launch ();
 		s.Do ("tap ShopButton", "wait 1", "tap ShopCoinStoreButton");
@@ -179,7 +179,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J06_SettingsTogglesFlipPersistAndTakeEffect ()
+	public void SettingsTogglesFlipPersistAndTakeEffect ()
 	{
 		string[] toggles = { "MusicToggle", "SoundToggle", "NotificationsToggle", "GooglePlayToggle", "TutorialToggle" };
 		using Session s = Launch ();
@@ -204,7 +204,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J07_LanguageButtonCyclesSevenLanguages ()
+	public void LanguageButtonCyclesSevenLanguages ()
 	{
 		using Session s = Launch ();
 		s.Do ("tap NextHeroButton", "wait 1");
@@ -223,7 +223,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J08_AboutOpensMoreGamesAndHowToPlay ()
+	public void AboutOpensMoreGamesAndHowToPlay ()
 	{
 		using Session s = Launch ();
 		s.Do ("tap AboutButton");
@@ -237,7 +237,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J09_StoryPagesAdvanceThenTheGameStarts ()
+	public void StoryPagesAdvanceThenTheGameStarts ()
 	{
 		using Session s = Launch ();
 		s.Do ("tap StoryButton", "wait 2.5");
@@ -257,7 +257,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J10_BaseJumpBannerStartsOnStageTwoForGoldOrAVideo ()
+	public void BaseJumpBannerStartsOnStageTwoForGoldOrAVideo ()
 	{
 		using Session s = Launch ();
 		CheatGold (s);
@@ -284,7 +284,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J11_GooglePlayConnectsTogglesAndGatesItsScreens ()
+	public void GooglePlayConnectsTogglesAndGatesItsScreens ()
 	{
 		using Session s = Launch ();
 		Assert.Contains ("GooglePlay: achievements UI", s.Do ("tap AchievementsButton", "tap MenuLeaderboardButton"));
@@ -309,7 +309,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J12_CheatsMenuButtonsAndDataScreen ()
+	public void CheatsMenuButtonsAndDataScreen ()
 	{
 		using Session s = Launch ();
 		s.Do ("tap CheatButton", "tap CheatButton", "tap CheatButton");
@@ -331,7 +331,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J13_EscapeClosesMenusAndQuitsFromTheMainMenu ()
+	public void EscapeClosesMenusAndQuitsFromTheMainMenu ()
 	{
 		using Session s = Launch ();
 		foreach (string open in new[] { "SettingsButton", "AboutButton", "ShopButton" }) {
@@ -349,7 +349,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J14_UnlockNoticeCoinsOnceAndRateAnswers ()
+	public void UnlockNoticeCoinsOnceAndRateAnswers ()
 	{
 		using Session s = Launch ();
 		PlayOnce (s);
