@@ -9,7 +9,7 @@ public class GeneralData : MonoBehaviour
     public static int COIN_DROP_RATE;
     public static int COINS_TO_REVIVE;
     public static int INITIAL_GOLD;
-    public static int BA = 4; //Spell base of level 1
+    public static int FIRST_LEVEL_BASE = 4; //Spell base of level 1
     public static int BASE_JUMP_UNLOCK = 5;
     public static int MONSTERS_TO_KILL;
     public static int LUCK_MODIFIER;

@@ -656,19 +656,19 @@ public class LevelManager : MonoBehaviour
         { 
             case 1:
             Game.c_Base = 1;
-            spellBase = GeneralData.BA;
+            spellBase = GeneralData.FIRST_LEVEL_BASE;
             break;
             case 2:
-            spellBase = GeneralData.BA + 1;
+            spellBase = GeneralData.FIRST_LEVEL_BASE + 1;
             break;
             case 3:
-            spellBase = GeneralData.BA + 2;
+            spellBase = GeneralData.FIRST_LEVEL_BASE + 2;
             break;
             case 4:
-            spellBase = GeneralData.BA + 3;
+            spellBase = GeneralData.FIRST_LEVEL_BASE + 3;
             break;
             case 5:
-            spellBase = GeneralData.BA + 4;
+            spellBase = GeneralData.FIRST_LEVEL_BASE + 4;
             break;
         }
 
