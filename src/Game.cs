@@ -6,7 +6,6 @@ public class Game : MonoBehaviour {
 	public const		int H_MAGE = 2;
 	public const		int H_RACOON = 3;
 	public const		int H_WHITE_WITCH = 4;
-	public static class HERO { public const int Witch = H_WITCH, Wizard = H_MAGE, Raccoon = H_RACOON, WhiteWitch = H_WHITE_WITCH; }
 
 	public const 		string KEY_WITCH 	= "Witch";
 	public const 		string KEY_MAGE 	= "Mage";

@@ -51,16 +51,16 @@ public class UnlockableSetImages : MonoBehaviour {
         // A hero value with no case leaves the previous sprites in place.
         switch (Game.c_Hero)
         {
-            case Game.HERO.Witch:
+            case Game.H_WITCH:
                 changeImages(witchSprites_S, witchSprites_G, witchSprites_Staffs);
                 break;
-            case Game.HERO.Wizard:
+            case Game.H_MAGE:
                 changeImages(mageSprites_S, mageSprites_G, mageSprites_Staffs);
                 break;
-            case Game.HERO.Raccoon:
+            case Game.H_RACOON:
                 changeImages(racoonSprites_S, racoonSprites_G, racoonSprites_Staffs);
                 break;
-            case Game.HERO.WhiteWitch:
+            case Game.H_WHITE_WITCH:
                 changeImages(wwSprites_S, wwSprites_G, wwSprites_Staffs);
                 break;
         }
