@@ -32,7 +32,7 @@ public class Continue : MonoBehaviour
 	{
 		Time.timeScale = 0f;
 
-		Game.state = 1;
+		Game.state = Game.S_MENUS;
 		// Cost grows with each paid revive: if COINS_TO_REVIVE is 100, the first revive costs 100
 		// and the second 200.
 		reviveCost = (GeneralData.COINS_TO_REVIVE * continuesCount);
@@ -64,7 +64,7 @@ public class Continue : MonoBehaviour
 
 	public void close()
 	{
-		Game.state = 2;
+		Game.state = Game.S_INGAME;
 		SoundFX.Ins.PlayGuiSnd ();
 		Time.timeScale = 1f;
 		continueMenu.SetActive (false);
@@ -113,7 +113,7 @@ public class Continue : MonoBehaviour
 	public void continueGame()
 	{
 		Time.timeScale = 1f;
-		Game.state = 2;
+		Game.state = Game.S_INGAME;
 		Defence_M.Ins.isDefending = false;
 		Defence_M.Ins.blockDefenceCardFlip = false;
 		Defence_M.Ins.reset ();

@@ -331,7 +331,7 @@ public class MainMenuManager : MonoBehaviour
         }
 
         LevelManager.Ins.CurrentHero.playAnim("Idle");
-        Game.state = 2;
+        Game.state = Game.S_INGAME;
         LevelManager.Ins.setUpLevel();
         LevelManager.Ins.currentEnemy = EnemyPool.Ins.getEnemy();
 
@@ -354,7 +354,7 @@ public class MainMenuManager : MonoBehaviour
 
     public void retryWizard()
     {
-        Game.state = 2;
+        Game.state = Game.S_INGAME;
         fadePanel.DOFade(0, 0.2f);
         LevelManager.Ins.reset();
         PauseManager.Ins.continueGame();
@@ -370,7 +370,7 @@ public class MainMenuManager : MonoBehaviour
 
     public void showIngameItems()
     {
-        Game.state = 2;
+        Game.state = Game.S_INGAME;
         LevelManager.Ins.checkSetForHearts();
 
         for (int i = 0; i < ingameItems.Count; i++)
@@ -429,14 +429,14 @@ public class MainMenuManager : MonoBehaviour
             TutorialManager.Ins.killTweens();
         }
         SoundFX.Ins.PlayGuiSnd();
-        Game.state = 1;
+        Game.state = Game.S_MENUS;
         PauseManager.Ins.continueGame();
         fadePanel.DOFade(1, 0.3f).OnComplete(showMainMenu);
     }
 
     public void showMainMenu()
     {
-        Game.state = 1;
+        Game.state = Game.S_MENUS;
         LootManager.Ins.isIncrementingGold = false;
         for (int i = 0; i < mainMenuItems.Count; i++)
         {

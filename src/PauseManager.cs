@@ -1,7 +1,7 @@
 /*
  * Freezes and resumes play through one instance reached as PauseManager.Ins, which Awake assigns.
- * pauseGame sets Game.state to 1, stops time with Time.timeScale 0, opens the pause canvas and
- * drops music to 0.2. continueGame reverses each of those steps and sets Game.state to 2. Retry
+ * pauseGame sets Game.state to S_MENUS, stops time with Time.timeScale 0, opens the pause canvas and
+ * drops music to 0.2. continueGame reverses each of those steps and sets Game.state to S_INGAME. Retry
  * and reset resume play first and then reload scene 0.
  */
 using UnityEngine;
@@ -32,7 +32,7 @@ public class PauseManager : MonoBehaviour {
     }
     public void gotoMainMenuFromPause ()
     {
-        Game.state = 1;
+        Game.state = Game.S_MENUS;
         UnityAds_M.Ins.goingToMainMenuActivated = true;
         UnityAds_M.Ins.increaseInterstitialCounter();
         UnityAds_M.Ins.showInterstitial();
@@ -43,7 +43,7 @@ public class PauseManager : MonoBehaviour {
 
     public void pauseGame()
     {
-        Game.state = 1;
+        Game.state = Game.S_MENUS;
         MainMenuManager.Ins.setGoldLabel();
         MainMenuManager.Ins.showGold();
         CardsManager.Ins.cleanCardSpeel();
@@ -60,7 +60,7 @@ public class PauseManager : MonoBehaviour {
 
     public void continueGame()
     {
-        Game.state = 2;
+        Game.state = Game.S_INGAME;
         CardsManager.Ins.setCardSpeel(LevelManager.Ins.mValidNodes);
         SoundFX.Ins.PlayGuiSnd();
         isGamePaused = false;
@@ -88,7 +88,7 @@ public class PauseManager : MonoBehaviour {
 
     public void gameOver()
     {
-        Game.state = 1;
+        Game.state = Game.S_MENUS;
         isGamePaused = true;
 
         Time.timeScale = 0;

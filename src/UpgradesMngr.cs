@@ -56,7 +56,7 @@ public class UpgradesMngr : MonoBehaviour
 
 	public void showUpgradesMenu()
 	{
-		Game.state = 1;
+		Game.state = Game.S_MENUS;
 		payWithCoinsBttn.setInteractable(true);
 		mTitleLabel.SetText(LocalizationManager.Ins.GetLocalizedValue(LocKeys.UPGRADES_POPUP));
 		reset();	
@@ -80,7 +80,7 @@ public class UpgradesMngr : MonoBehaviour
 	
 	public void hideUpgradesMenu()
 	{
-		Game.state = 2;
+		Game.state = Game.S_INGAME;
 		SoundFX.Ins.PlayGuiSnd();
 		MainMenuManager.Ins.hideGold();
 		upgradesMenuCanvasGroup.DOFade(1.0f,0);		

@@ -116,7 +116,7 @@ public class MenuTests
 		Assert.Equal ("[Stats2]", Seen (s, "HeroStats"));
 		Assert.Null (Seen (s, "UnlockHeroLabel"));
 		s.Do ("tap PlayButton", "wait 4");
-		Assert.Equal (2, Game.state);
+		Assert.Equal (Game.S_INGAME, Game.state);
 		NoErrors ();
 	}
 
@@ -231,7 +231,7 @@ public class MenuTests
 		Assert.Contains ("OpenURL https://play.google.com/store/apps/dev?id=", s.Do ("tap MoreGamesButton"));
 		s.Do ("tap AboutCloseButton", "tap NextHeroButton", "wait 1", "tap AboutButton", "tap HowToPlayButton", "wait 4");
 		Assert.Equal (1, Game.c_Hero);
-		Assert.Equal (2, Game.state);
+		Assert.Equal (Game.S_INGAME, Game.state);
 		Assert.Contains ("GestureTutorial", Menus (s));
 		NoErrors ();
 	}
@@ -249,7 +249,7 @@ public class MenuTests
 		Assert.Equal (Loc ("STORY_DIALOG_3_A"), Seen (s, "StoryTextUp"));
 		s.Do ("tap StorySkipButton", "wait 4");
 		Assert.DoesNotContain ("StoryMenu", Menus (s));
-		Assert.Equal (2, Game.state);
+		Assert.Equal (Game.S_INGAME, Game.state);
 		Character enemy = LevelManager.Ins.currentEnemy;
 		s.Do ("wait 30");
 		Assert.Same (enemy, LevelManager.Ins.currentEnemy);  // the game starts once
@@ -271,7 +271,7 @@ public class MenuTests
 		s.Do ("tap BaseJumpCoinsButton", "wait 4");
 		Assert.Equal (900, DataManager.Ins.getIntValue (DataManager.Ins.goldKey));
 		Assert.Equal (2, Game.c_Level);
-		Assert.Equal (2, Game.state);
+		Assert.Equal (Game.S_INGAME, Game.state);
 		Relaunch (s);
 		s.Do ("wait 1", "tap BaseJumpBannerButton");
 		Assert.Contains ("Ad: rewardedVideo shown", s.Do ("tap BaseJumpVideoButton", "wait 4"));
