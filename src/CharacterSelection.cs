@@ -115,15 +115,15 @@ public class CharacterSelection : MonoBehaviour
 		// other value, gets an empty label with the default color.
 		switch (Game.c_Hero) 
 		{
-		case 2:
+		case Game.H_MAGE:
 			str = LocalizationManager.Ins.GetLocalizedValue(LocKeys.DIFFICULTY_HARD_WORD);
 			_c = mageColor;
 			break;
-		case 3:
+		case Game.H_RACOON:
 			str = LocalizationManager.Ins.GetLocalizedValue(LocKeys.DIFFICULTY_INSANE_WORD);
 			_c = racoonColor;
 			break;
-		case 4:
+		case Game.H_WHITE_WITCH:
 			str = LocalizationManager.Ins.GetLocalizedValue(LocKeys.DIFFICULTY_EASY_WORD);
 			_c = whiteWithColor;
 			break;
@@ -212,7 +212,7 @@ public class CharacterSelection : MonoBehaviour
 	{
 		// Hero 1 is always playable. Others depend on DataManager.haveHeroe; a locked hero plays
 		// its "<heroId>_Locked" state, disables play and story, and shows the unlock button.
-		if (Game.c_Hero == 1) {
+		if (Game.c_Hero == Game.H_WITCH) {
 			playButton.setInteractable (true);
 			storyButton.setInteractable (true);
 			unlockBttn.SetActive (false);
@@ -238,11 +238,11 @@ public class CharacterSelection : MonoBehaviour
 		// with id 0.
 		int id = 0;
 		switch (Game.c_Hero) {
-		case 2: id = 4;
+		case Game.H_MAGE: id = 4;
 			break;
-		case 3: id = 6;
+		case Game.H_RACOON: id = 6;
 			break;
-		case 4: id = 5;
+		case Game.H_WHITE_WITCH: id = 5;
 			break;
 		}
 		UnlockablesManager.Ins.callMenu (id);

@@ -39,7 +39,7 @@ public class Game : MonoBehaviour {
 
 	public static int gameMode = 2;
 
-	public static int c_Hero = 1;
+	public static int c_Hero = H_WITCH;
 
 	public const  string SILVER_PART_VAL = "010";
 	public const  string GOLD_PART_VAL = "001";

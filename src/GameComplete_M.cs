@@ -80,13 +80,13 @@ public class GameComplete_M : MonoBehaviour
         gameCompletedAmount++;
         switch (Game.c_Hero)
         {
-            case 1: heroImage.sprite = heroSprites[0];
+            case Game.H_WITCH: heroImage.sprite = heroSprites[0];
                 break;
-            case 2: heroImage.sprite = heroSprites[1];
+            case Game.H_MAGE: heroImage.sprite = heroSprites[1];
                 break;
-            case 3: heroImage.sprite = heroSprites[2];
+            case Game.H_RACOON: heroImage.sprite = heroSprites[2];
                 break;
-            case 4: heroImage.sprite = heroSprites[3];
+            case Game.H_WHITE_WITCH: heroImage.sprite = heroSprites[3];
                 break;
         }
         

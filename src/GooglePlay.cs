@@ -145,15 +145,15 @@ public class GooglePlay : MonoBehaviour
 
     public void unlockMageUnlockAchievement (int _id) {
         switch (_id + 1) {
-            case 2:
+            case Game.H_MAGE:
                 unlockAchievement (AchievementManager.KEY_UNLOCK_MAGE);
                 break;
 
-            case 3:
+            case Game.H_RACOON:
                 unlockAchievement (AchievementManager.KEY_UNLOCK_RACOON);
                 break;
 
-            case 4:
+            case Game.H_WHITE_WITCH:
                 unlockAchievement (AchievementManager.KEY_UNLOCK_WITCH);
                 break;
         }

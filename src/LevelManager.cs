@@ -724,13 +724,13 @@ public class LevelManager : MonoBehaviour
         int modifier = 0;
         switch (Game.c_Hero)
         {
-            case 4:
+            case Game.H_WHITE_WITCH:
             modifier = GeneralData.EASY_LINE_MOD;
             break;
-            case 3:
+            case Game.H_RACOON:
             modifier = GeneralData.HARD_INSANE_LINE_MOD;
             break;
-            case 2:
+            case Game.H_MAGE:
             modifier = GeneralData.HARD_INSANE_LINE_MOD;
             break;
         }

@@ -21,10 +21,10 @@ public static class SpellData
         Debug.Log("<color=yellow>Retrieving all Gestures Base 6 from the Cloud.</color>");
         switch (Game.c_Hero)
         {
-            case 1: sheetName = witchSheetName; break;
-            case 2: sheetName = mageSheetName; break;
-            case 3: sheetName = racoonSheetName; break;
-            case 4: sheetName = wwSheetName; break;
+            case Game.H_WITCH: sheetName = witchSheetName; break;
+            case Game.H_MAGE: sheetName = mageSheetName; break;
+            case Game.H_RACOON: sheetName = racoonSheetName; break;
+            case Game.H_WHITE_WITCH: sheetName = wwSheetName; break;
            
         }
 
@@ -56,10 +56,10 @@ public static class SpellData
 
         switch (Game.c_Hero)
         {
-            case 1: sheetName = witchSheetName; break;
-            case 2: sheetName = mageSheetName; break;
-            case 3: sheetName = racoonSheetName; break;
-            case 4: sheetName = wwSheetName; break;
+            case Game.H_WITCH: sheetName = witchSheetName; break;
+            case Game.H_MAGE: sheetName = mageSheetName; break;
+            case Game.H_RACOON: sheetName = racoonSheetName; break;
+            case Game.H_WHITE_WITCH: sheetName = wwSheetName; break;
 
         }
 

@@ -95,7 +95,7 @@ public class MenuTests
 		s.Do ("tap NextHeroButton", "wait 1");
 		Assert.Equal ("[Stats1]", Seen (s, "HeroStats"));
 		Assert.Null (Seen (s, "UnlockHeroLabel"));
-		Assert.Equal (1, Game.c_Hero);
+		Assert.Equal (Game.H_WITCH, Game.c_Hero);
 		NoErrors ();
 	}
 
@@ -230,7 +230,7 @@ public class MenuTests
 		Assert.Equal ("MainMenu, AboutMenu", Menus (s));
 		Assert.Contains ("OpenURL https://play.google.com/store/apps/dev?id=", s.Do ("tap MoreGamesButton"));
 		s.Do ("tap AboutCloseButton", "tap NextHeroButton", "wait 1", "tap AboutButton", "tap HowToPlayButton", "wait 4");
-		Assert.Equal (1, Game.c_Hero);
+		Assert.Equal (Game.H_WITCH, Game.c_Hero);
 		Assert.Equal (Game.S_INGAME, Game.state);
 		Assert.Contains ("GestureTutorial", Menus (s));
 		NoErrors ();
