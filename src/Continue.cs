@@ -97,7 +97,7 @@ public class Continue : MonoBehaviour
 	}
 
 	public void onPayWithVideo(){
-		UnityAds_M.Ins.ShowRewardedAd (1);
+		UnityAds_M.Ins.ShowRewardedAd (UnityAds_M.AD_CONTINUE);
 	}
 
 	public void onPayCompleted()

@@ -181,7 +181,7 @@ public class DataSC : MonoBehaviour
 
 
 		// GENERAL 
-		if (query == CloudConnectorCore.QueryType.getTable && string.Compare(objTypeNames[0], "General") == 0)
+		if (query == CloudConnectorCore.QueryType.getTable && string.Compare(objTypeNames[0], generalSheetName) == 0)
 		{
 			GeneralDataStruct[] generalLocal = (GeneralDataStruct[])GSFUJsonHelper.JsonArray<GeneralDataStruct>(jsonData[0]);
 

@@ -17,7 +17,7 @@ public class Loading : MonoBehaviour
 
     public IEnumerator LoadMainMenu()
     {
-        AsyncOperation async = SceneManager.LoadSceneAsync("Game");
+        AsyncOperation async = SceneManager.LoadSceneAsync(Game.S_GAME);
 
         while (!async.isDone)
         {

@@ -102,7 +102,7 @@ public class ResultScreen : MonoBehaviour {
 		int _thisScore = LevelManager.Ins.mScore;
 		scoreNum.SetText(_thisScore.ToString());
 
-		bestNum.SetText(PlayerPrefs.GetInt("Best").ToString());
+		bestNum.SetText(PlayerPrefs.GetInt(BestScore.KEY_BEST).ToString());
 
 
         DataManager.Ins.saveIntValue(DataManager.Ins.playedOnce, 1);

@@ -29,9 +29,9 @@ public class SetAdmin : MonoBehaviour {
             _gold = Game.getSetPartId (i + 1);
             _silver = Game.getSetPartId (i + 5);
             
-            if (_val == "010") {
+            if (_val == Game.SILVER_PART_VAL) {
                 setListPart [i].setPartName (Game.getHeroId () + "_" + _gold);
-            } else if (_val == "001") {
+            } else if (_val == Game.GOLD_PART_VAL) {
                 setListPart [i].setPartName (Game.getHeroId () + "_" + _silver);
             } else {
                 setListPart [i].deactivatePart ();
@@ -81,7 +81,7 @@ public class SetAdmin : MonoBehaviour {
         for (int i = 0; i < setListAnim.Count - 1; i++) {
             _val = DataManager.Ins.getString (Game.getHeroId () + Game.getSetElementId (i+1));
             
-            if (_val == "010" || _val == "001") {
+            if (_val == Game.SILVER_PART_VAL || _val == Game.GOLD_PART_VAL) {
                 _count++;
             }
         }
@@ -100,7 +100,7 @@ public class SetAdmin : MonoBehaviour {
         for (int i = 0; i < setListAnim.Count - 1; i++) {
             _val = DataManager.Ins.getString (Game.getHeroId () + Game.getSetElementId (i+1));
             
-            if (_val == "001") {
+            if (_val == Game.GOLD_PART_VAL) {
                 _count++;
             }
         }

@@ -154,7 +154,7 @@ public class SpellBaseJump : MonoBehaviour
 
     public void onPayWithVideoClick() {
         Game.c_Level = stageJumpValue;
-        UnityAds_M.Ins.ShowRewardedAd(4);
+        UnityAds_M.Ins.ShowRewardedAd(UnityAds_M.AD_STAGE_JUMP);
         SoundFX.Ins.Play(SoundFX.Ins.unlockSnd);
         payWithVideoBttn.setInteractable(false);
         baseJumpActivated = true;

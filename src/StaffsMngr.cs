@@ -16,16 +16,16 @@ public class StaffsMngr : MonoBehaviour
         string staffUpgrade = "000";
         // The code "100" picks the luck part name, "010" picks ss and "001" picks power; any other
         // stored value deactivates the part.
-        staffUpgrade = DataManager.Ins.getString(Game.getHeroId() + "Current Staff");
-        if (staffUpgrade == "100") //sTAFF DE LUCK
+        staffUpgrade = DataManager.Ins.getString(Game.getHeroId() + Game.KEY_CURRENT_STAFF);
+        if (staffUpgrade == Game.STAFF_LUCK_VAL) //sTAFF DE LUCK
         {
             staffPart.setPartName(cChar_LuckStaff);
         }
-        else if (staffUpgrade == "010")
+        else if (staffUpgrade == Game.STAFF_SS_VAL)
         {
             staffPart.setPartName(cChar_ssStaff);
         }
-        else if (staffUpgrade == "001") //sTAFF DE PODER
+        else if (staffUpgrade == Game.STAFF_POWER_VAL) //sTAFF DE PODER
         {
             staffPart.setPartName(cChar_powerStaff);
         }
@@ -39,7 +39,7 @@ public class StaffsMngr : MonoBehaviour
     public bool haveStaff(string _val)
     {
         string staffUpgrade = "000";
-        staffUpgrade = DataManager.Ins.getString(Game.getHeroId() + "Current Staff");
+        staffUpgrade = DataManager.Ins.getString(Game.getHeroId() + Game.KEY_CURRENT_STAFF);
         // This is an exact string match against the same saved key, so haveStaff("001") is true
         // only when checkStaff would set the power staff name.
         if (staffUpgrade == _val)

@@ -645,7 +645,7 @@ public class UnlockablesManager : MonoBehaviour
 
     public bool isStaffEquiped()
     {
-        string _curStaff = DataManager.Ins.getString(Game.getHeroId() + "Current Staff");
+        string _curStaff = DataManager.Ins.getString(Game.getHeroId() + Game.KEY_CURRENT_STAFF);
 
         if (_curStaff == c_Unlockable.staffVal)
             return true;
@@ -673,7 +673,7 @@ public class UnlockablesManager : MonoBehaviour
     /// </summary>
     public void equipStaff()
     {
-        DataManager.Ins.saveStringValue( Game.getHeroId() + "Current Staff" , c_Unlockable.staffVal );
+        DataManager.Ins.saveStringValue( Game.getHeroId() + Game.KEY_CURRENT_STAFF , c_Unlockable.staffVal );
         LevelManager.Ins.CurrentHero.mSetAdmin.checkSet();
         BuyButton.Ins.setToUnequip();
         BuyButton.Ins.updateImages();
@@ -681,7 +681,7 @@ public class UnlockablesManager : MonoBehaviour
 
     public void unequipStaff()
     {
-        DataManager.Ins.saveStringValue( Game.getHeroId() + "Current Staff" , "000" );
+        DataManager.Ins.saveStringValue( Game.getHeroId() + Game.KEY_CURRENT_STAFF , "000" );
         LevelManager.Ins.CurrentHero.mSetAdmin.checkSet();
         BuyButton.Ins.setToEquip();
         BuyButton.Ins.updateImages();
@@ -695,17 +695,17 @@ public class UnlockablesManager : MonoBehaviour
     {
         int _count = 0;
 
-        if (DataManager.Ins.havePart(Game.getSetPartId(1)))
+        if (DataManager.Ins.havePart(Game.getSetPartId(Game.SET_SILVER_HAT)))
         {
             _count++;
         }
 
-        if (DataManager.Ins.havePart(Game.getSetPartId(2)))
+        if (DataManager.Ins.havePart(Game.getSetPartId(Game.SET_SILVER_ROBE)))
         {
             _count++;
         }
 
-        if (DataManager.Ins.havePart(Game.getSetPartId(3)))
+        if (DataManager.Ins.havePart(Game.getSetPartId(Game.SET_SILVER_SHIRT)))
         {
             _count++;
         }
@@ -727,17 +727,17 @@ public class UnlockablesManager : MonoBehaviour
     {
         int _count = 0;
 
-        if (DataManager.Ins.havePart(Game.getSetPartId(5)))
+        if (DataManager.Ins.havePart(Game.getSetPartId(Game.SET_GOLD_HAT)))
         {
             _count++;
         }
 
-        if (DataManager.Ins.havePart(Game.getSetPartId(6)))
+        if (DataManager.Ins.havePart(Game.getSetPartId(Game.SET_GOLD_ROBE)))
         {
             _count++;
         }
 
-        if (DataManager.Ins.havePart(Game.getSetPartId(7)))
+        if (DataManager.Ins.havePart(Game.getSetPartId(Game.SET_GOLD_SHIRT)))
         {
             _count++;
         }

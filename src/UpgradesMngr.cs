@@ -33,7 +33,7 @@ public class UpgradesMngr : MonoBehaviour
 	public const int K_GESTURE_TIME = 2;
 	public const int K_SS_TIME 		= 3;
 	
-	private int upgradeSelected = 1;
+	private int upgradeSelected = K_COINS_RATE;
 	
 	private int mOldGold;
 
@@ -157,13 +157,13 @@ public class UpgradesMngr : MonoBehaviour
 	{
 		switch(upgradeSelected)
 		{
-			case 1:
+			case K_COINS_RATE:
 				PASIVE_COINS_RATE = true;
 				break;
-			case 2:
+			case K_GESTURE_TIME:
 				PASIVE_GESTURE_TIME = true;
 				break;
-			case 3:
+			case K_SS_TIME:
 				PASIVE_SS_TIME = true;
 				break;
 

@@ -24,7 +24,7 @@ public class WatchAdForCoins : MonoBehaviour {
 
 	public void onWatchAdClick(){
         //unity ad
-        UnityAds_M.Ins.ShowRewardedAd(3);
+        UnityAds_M.Ins.ShowRewardedAd(UnityAds_M.AD_WATCH_TO_COINS);
      }
 
     public void giveGold(){
