@@ -56,11 +56,11 @@ public class BaseManager : MonoBehaviour
 		//set base value after setting c_Base
 		switch (_base)
 		{
-			case 1: Game.c_Base_value = 4; break;
-			case 2: Game.c_Base_value = 5; break;
-			case 3: Game.c_Base_value = 6; break;
-			case 4: Game.c_Base_value = 7; break;
-			case 5: Game.c_Base_value = 8; break;
+			case Game.BASE_4: Game.c_Base_value = 4; break;
+			case Game.BASE_5: Game.c_Base_value = 5; break;
+			case Game.BASE_6: Game.c_Base_value = 6; break;
+			case Game.BASE_7: Game.c_Base_value = 7; break;
+			case Game.BASE_8: Game.c_Base_value = 8; break;
 		}
 
 		if (baseChanged)

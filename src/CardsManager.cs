@@ -71,11 +71,11 @@ public class CardsManager : MonoBehaviour
 		{
 			// Bases 1 to 5 map to cardBase4 through cardBase8. Any other value keeps the previous
 			// cCard, and that card is reactivated after all the cards were hidden.
-			case 1: cCard = cardBase4; break;
-			case 2: cCard = cardBase5; break;
-			case 3: cCard = cardBase6; break;
-			case 4: cCard = cardBase7; break;
-			case 5: cCard = cardBase8; break;
+			case Game.BASE_4: cCard = cardBase4; break;
+			case Game.BASE_5: cCard = cardBase5; break;
+			case Game.BASE_6: cCard = cardBase6; break;
+			case Game.BASE_7: cCard = cardBase7; break;
+			case Game.BASE_8: cCard = cardBase8; break;
 		}
 
 		cCard.gameObject.SetActive (true);

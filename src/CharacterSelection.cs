@@ -135,8 +135,8 @@ public class CharacterSelection : MonoBehaviour
 
 		LocalizationLabels.Ins.checkDiffLabel ();
 
-		// For language setting 5 or 6 the outline color is left as it was.
-		if(_iter == 5 || _iter == 6){
+		// For the Chinese languages the outline color is left as it was.
+		if(_iter == Game.LANG_CHINESE_S || _iter == Game.LANG_CHINESE_T){
 			return;
 		}
 

@@ -135,11 +135,11 @@ public class Continue : MonoBehaviour
 		// reports false for them.
 		switch (Game.c_Level) 
 		{
-		case 1: Game.AD_LEVEL_BASE_4 = true; break;
-		case 2: Game.AD_LEVEL_BASE_5 = true; break;
-		case 3: Game.AD_LEVEL_BASE_6 = true; break;
-		case 4: Game.AD_LEVEL_BASE_7 = true; break;
-		case 5: Game.AD_LEVEL_BASE_8 = true; break;
+		case Game.LEVEL_BASE_4: Game.AD_LEVEL_BASE_4 = true; break;
+		case Game.LEVEL_BASE_5: Game.AD_LEVEL_BASE_5 = true; break;
+		case Game.LEVEL_BASE_6: Game.AD_LEVEL_BASE_6 = true; break;
+		case Game.LEVEL_BASE_7: Game.AD_LEVEL_BASE_7 = true; break;
+		case Game.LEVEL_BASE_8: Game.AD_LEVEL_BASE_8 = true; break;
 		}
 	}
 
@@ -147,11 +147,11 @@ public class Continue : MonoBehaviour
 	{
 		switch(Game.c_Level)
 		{
-		case 1: return Game.AD_LEVEL_BASE_4;
-		case 2: return Game.AD_LEVEL_BASE_5;
-		case 3: return Game.AD_LEVEL_BASE_6;
-		case 4: return Game.AD_LEVEL_BASE_7;
-		case 5: return Game.AD_LEVEL_BASE_8;
+		case Game.LEVEL_BASE_4: return Game.AD_LEVEL_BASE_4;
+		case Game.LEVEL_BASE_5: return Game.AD_LEVEL_BASE_5;
+		case Game.LEVEL_BASE_6: return Game.AD_LEVEL_BASE_6;
+		case Game.LEVEL_BASE_7: return Game.AD_LEVEL_BASE_7;
+		case Game.LEVEL_BASE_8: return Game.AD_LEVEL_BASE_8;
 		default: return false;
 		}
 	}

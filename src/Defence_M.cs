@@ -89,15 +89,15 @@ public class Defence_M : MonoBehaviour
         switch (Game.c_Level)
         {
             case 0:
-            case 1: defenceTime = defenceTime_Base4;
+            case Game.LEVEL_BASE_4: defenceTime = defenceTime_Base4;
                 break;
-            case 2: defenceTime = defenceTime_Base5;
+            case Game.LEVEL_BASE_5: defenceTime = defenceTime_Base5;
                 break;
-            case 3: defenceTime = defenceTime_Base6;
+            case Game.LEVEL_BASE_6: defenceTime = defenceTime_Base6;
                 break;
-            case 4: defenceTime = defenceTime_Base7;
+            case Game.LEVEL_BASE_7: defenceTime = defenceTime_Base7;
                 break;
-            case 5: defenceTime = defenceTime_Base8;
+            case Game.LEVEL_BASE_8: defenceTime = defenceTime_Base8;
                 break;
         }
     }

@@ -79,19 +79,19 @@ public class EnemyPool : MonoBehaviour
 
 		switch (Game.c_Base) {
 		case 0:
-		case 1:
+		case Game.BASE_4:
 			enList = enPool_Base4;
 			break;
-		case 2:
+		case Game.BASE_5:
 			enList = enPool_Base5;
 			break;
-		case 3:
+		case Game.BASE_6:
 			enList = enPool_Base6;
 			break;
-		case 4:
+		case Game.BASE_7:
 			enList = enPool_Base7;
 			break;
-		case 5:
+		case Game.BASE_8:
 			enList = enPool_Base8;
 			break;
 		}
@@ -103,19 +103,19 @@ public class EnemyPool : MonoBehaviour
 
 		switch (Game.c_Level) {
 		case 0:
-		case 1:
+		case Game.LEVEL_BASE_4:
 			enList = enPool_Base4;
 			break;
-		case 2:
+		case Game.LEVEL_BASE_5:
 			enList = enPool_Base5;
 			break;
-		case 3:
+		case Game.LEVEL_BASE_6:
 			enList = enPool_Base6;
 			break;
-		case 4:
+		case Game.LEVEL_BASE_7:
 			enList = enPool_Base7;
 			break;
-		case 5:
+		case Game.LEVEL_BASE_8:
 			enList = enPool_Base8;
 			break;
 		}

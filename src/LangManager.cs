@@ -21,25 +21,25 @@ public class LangManager : MonoBehaviour
             switch (Application.systemLanguage)
             {
                 case SystemLanguage.English:
-                    iter = 0;
+                    iter = Game.LANG_ENGLISH;
                     break;
                 case SystemLanguage.Spanish:
-                    iter = 1;
+                    iter = Game.LANG_SPANISH;
                     break;
                 case SystemLanguage.Portuguese:
-                    iter = 2;
+                    iter = Game.LANG_PORTUGUES;
                     break;
                 case SystemLanguage.French:
-                    iter = 3;
+                    iter = Game.LANG_FRANCAIS;
                     break;
                 case SystemLanguage.German:
-                    iter = 4;
+                    iter = Game.LANG_DEUTSCH;
                     break;
                 case SystemLanguage.ChineseSimplified:
-                    iter = 5;
+                    iter = Game.LANG_CHINESE_S;
                     break;
                 case SystemLanguage.ChineseTraditional:
-                    iter = 6;
+                    iter = Game.LANG_CHINESE_T;
                     break;
             }
             DataManager.Ins.saveIntValue(DataManager.KEY_LANG_ITER, iter);
@@ -81,19 +81,19 @@ public class LangManager : MonoBehaviour
     {
         switch (iter)
         {
-            case 0: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_EN);
+            case Game.LANG_ENGLISH: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_EN);
                 break;
-            case 1: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_ES);
+            case Game.LANG_SPANISH: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_ES);
                 break;
-            case 2: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_PO);
+            case Game.LANG_PORTUGUES: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_PO);
                 break;
-            case 3: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_FR);
+            case Game.LANG_FRANCAIS: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_FR);
                 break;
-            case 4: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_DE);
+            case Game.LANG_DEUTSCH: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_DE);
                 break;
-            case 5: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_CS);
+            case Game.LANG_CHINESE_S: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_CS);
                 break;
-            case 6: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_CT);
+            case Game.LANG_CHINESE_T: LocalizationManager.Ins.LoadLocalizedText(LocKeys.SC_LOC_CT);
                 break;
 
         }

@@ -347,7 +347,7 @@ public class LevelManager : MonoBehaviour
         }else{
            //NORMAL
             Invoke("heroAttack", 0.2f);
-            if(StoryManager.Ins.WasActive && Game.c_Base == 3){
+            if(StoryManager.Ins.WasActive && Game.c_Base == Game.BASE_6){
                 StoryManager.Ins.showStoryLevel6 = true;
             }
         }
@@ -654,20 +654,20 @@ public class LevelManager : MonoBehaviour
     public int getSpellBaseByLevel(){
         switch (Game.c_Level)
         { 
-            case 1:
-            Game.c_Base = 1;
+            case Game.LEVEL_BASE_4:
+            Game.c_Base = Game.BASE_4;
             spellBase = GeneralData.FIRST_LEVEL_BASE;
             break;
-            case 2:
+            case Game.LEVEL_BASE_5:
             spellBase = GeneralData.FIRST_LEVEL_BASE + 1;
             break;
-            case 3:
+            case Game.LEVEL_BASE_6:
             spellBase = GeneralData.FIRST_LEVEL_BASE + 2;
             break;
-            case 4:
+            case Game.LEVEL_BASE_7:
             spellBase = GeneralData.FIRST_LEVEL_BASE + 3;
             break;
-            case 5:
+            case Game.LEVEL_BASE_8:
             spellBase = GeneralData.FIRST_LEVEL_BASE + 4;
             break;
         }
@@ -680,19 +680,19 @@ public class LevelManager : MonoBehaviour
         switch (spellBase)
         { 
             case 4:
-            Game.c_Base = 1;
+            Game.c_Base = Game.BASE_4;
             break;
             case 5:
-            Game.c_Base = 2;
+            Game.c_Base = Game.BASE_5;
             break;
             case 6:
-            Game.c_Base = 3;
+            Game.c_Base = Game.BASE_6;
             break;
             case 7:
-            Game.c_Base = 4;
+            Game.c_Base = Game.BASE_7;
             break;
             case 8:
-            Game.c_Base = 5;
+            Game.c_Base = Game.BASE_8;
             break;
         }
 
@@ -753,8 +753,8 @@ public class LevelManager : MonoBehaviour
     public float getSpellTime(int _linesAmount){
         
         for (int i = 0; i < heroDataList.Count; i++) {
-            if(heroDataList[i][0] == Game.c_Base_value && heroDataList[i][1] == _linesAmount) {
-                int retTime = heroDataList[i][2];
+            if(heroDataList[i][HERO_BASE_POS] == Game.c_Base_value && heroDataList[i][HERO_LINES_POS] == _linesAmount) {
+                int retTime = heroDataList[i][HERO_TIME_POS];
                 DataScreen.Ins.spellTime = retTime;
                 return retTime;
             }

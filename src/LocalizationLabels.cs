@@ -13,12 +13,12 @@ public class LocalizationLabels : MonoBehaviour
 		Ins = this;
 	}
 
-	// Chinese (language 5 and 6) needs the CJK font on the difficulty label
+	// Chinese (simplified and traditional) needs the CJK font on the difficulty label
 	public void checkDiffLabel()
 	{
 		int _iter = DataManager.Ins.getIntValue(DataManager.KEY_LANG_ITER);
 
-		if (_iter == 5 || _iter == 6)
+		if (_iter == Game.LANG_CHINESE_S || _iter == Game.LANG_CHINESE_T)
 		{
 			CharacterSelection.Ins.difficultyLabel.font = chineseFont;
 		}

@@ -28,8 +28,8 @@ public class SpellLists : MonoBehaviour
     {
         switch (_listBase)
         {
-            case 1: cList = listBase4; break;
-            case 3: cList = listBase6; break;
+            case Game.BASE_4: cList = listBase4; break;
+            case Game.BASE_6: cList = listBase6; break;
         }
     }
     

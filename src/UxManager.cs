@@ -141,16 +141,16 @@ public class UxManager : MonoBehaviour
         newBaseLabel.gameObject.SetActive(true);
         switch (Game.c_Base)
         {
-            case 2:
+            case Game.BASE_5:
                 newBaseLabel.GetComponent<Animator>().Play("Base5");
                 break;
-            case 3:
+            case Game.BASE_6:
                 newBaseLabel.GetComponent<Animator>().Play("Base6");
                 break;
-            case 4:
+            case Game.BASE_7:
                 newBaseLabel.GetComponent<Animator>().Play("Base7");
                 break;
-            case 5:
+            case Game.BASE_8:
                 newBaseLabel.GetComponent<Animator>().Play("Base8");
                 break;
         }

@@ -161,9 +161,8 @@ public class VertexConnector : MonoBehaviour {
 			return;
 		}
 
-		// Buttons shrink while drawing, and shrink to the smaller size when Game.c_Base is 4 or
-		// more.
-		if (Game.c_Base < 4) {
+		// Buttons shrink while drawing, and shrink to the smaller size from base 7 (Game.BASE_7) on.
+		if (Game.c_Base < Game.BASE_7) {
 			setButtonsSize (sizeSmall);
 		} else {
 			setButtonsSize (sizeSmaller);
