@@ -132,11 +132,11 @@ public class EnemyPool : MonoBehaviour
 		for (var i = 0; i < enList.Count; i++) {
 			// dataId is 1-based: an enemy with dataId 2 reads row 1, and a dataId of 0 or less is
 			// clamped to row 0. Each row needs at least three values.
-			int _a = enList [i].dataId - 1;
-			if(_a < 0){
-				_a = 0;
+			int _row = enList [i].dataId - 1;
+			if(_row < 0){
+				_row = 0;
 			}
-			enList [i].setData (_enemyDataList[_a][0], _enemyDataList[_a][1], _enemyDataList[_a][2]);
+			enList [i].setData (_enemyDataList[_row][0], _enemyDataList[_row][1], _enemyDataList[_row][2]);
 		}
 	}
 }

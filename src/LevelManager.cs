@@ -710,16 +710,16 @@ public class LevelManager : MonoBehaviour
 
     public int getLinesAmount(){
         float resLines;
-        float dataLength = Game.getBaseValue(Game.c_Level);
-        float floatToDecrease = dataLength - 2;
+        float baseValue = Game.getBaseValue(Game.c_Level);
+        float floatToDecrease = baseValue - 2;
 
         resLines = ((enemyCount + 1) * floatToDecrease / GeneralData.MONSTERS_TO_KILL) + 2;
 
-        float maxLees = Mathf.Round( resLines );
-        float halfFloat = maxLees * 0.5f;
-        float minLees = Mathf.CeilToInt( halfFloat );
+        float maxLines = Mathf.Round( resLines );
+        float halfFloat = maxLines * 0.5f;
+        float minLines = Mathf.CeilToInt( halfFloat );
 
-        float res = UnityEngine.Random.Range( (int)minLees, (int)maxLees + 1 );
+        float res = UnityEngine.Random.Range( (int)minLines, (int)maxLines + 1 );
 
         int modifier = 0;
         switch (Game.c_Hero)
@@ -738,11 +738,11 @@ public class LevelManager : MonoBehaviour
         res += modifier;
 
         if(res < 2){ res = 2; }
-        if(res > dataLength){ res = dataLength; }
+        if(res > baseValue){ res = baseValue; }
 
 
-        DataScreen.Ins.minLines = (int)minLees;
-        DataScreen.Ins.maxLines = (int)maxLees;
+        DataScreen.Ins.minLines = (int)minLines;
+        DataScreen.Ins.maxLines = (int)maxLines;
         DataScreen.Ins.resLines = (int)res;
 
         spellTime = getSpellTime((int)res);

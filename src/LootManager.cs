@@ -126,16 +126,16 @@ public class LootManager : MonoBehaviour {
     public void getLoot()
     {
         int randomRate = Random.Range(1, 101);
-        int v = 0;
+        int bonusRate = 0;
 
-        v += UpgradesMngr.Ins.getCoinsPasiveValue();
+        bonusRate += UpgradesMngr.Ins.getCoinsPasiveValue();
 
         if (LevelManager.Ins.CurrentHero.mStaffMngr.haveStaff(Game.STAFF_LUCK_VAL))
         {
-            v += GeneralData.STAFF_LUCK_MODIFIER;
+            bonusRate += GeneralData.STAFF_LUCK_MODIFIER;
         }
 
-        if (randomRate <= GeneralData.COIN_DROP_RATE + v)
+        if (randomRate <= GeneralData.COIN_DROP_RATE + bonusRate)
         {
             setCoinsToDrop();
         }

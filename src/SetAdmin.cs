@@ -26,13 +26,13 @@ public class SetAdmin : MonoBehaviour {
         for (int i = 0; i < setListAnim.Count; i++) {
             _val = DataManager.Ins.getString (Game.getHeroId () + Game.getSetElementId (i+1));
 
-            _gold = Game.getSetPartId (i + 1);
-            _silver = Game.getSetPartId (i + 5);
+            _silver = Game.getSetPartId (i + 1);
+            _gold = Game.getSetPartId (i + 5);
             
             if (_val == Game.SILVER_PART_VAL) {
-                setListPart [i].setPartName (Game.getHeroId () + "_" + _gold);
-            } else if (_val == Game.GOLD_PART_VAL) {
                 setListPart [i].setPartName (Game.getHeroId () + "_" + _silver);
+            } else if (_val == Game.GOLD_PART_VAL) {
+                setListPart [i].setPartName (Game.getHeroId () + "_" + _gold);
             } else {
                 setListPart [i].deactivatePart ();
             }

@@ -180,18 +180,18 @@ public class ShapeValidator : MonoBehaviour
         // get the 2nd element
         bool foundStartPoint = false;
         bool backwards = true;
-        int pos1 = _validNodes[0];
-        int pos2 = -1;
-        int lastPos = -1;
+        int firstVertex = _validNodes[0];
+        int drawIdx = -1;
+        int drawnVertex = -1;
 
         for (int i = 0; i < _drawNodes.Length; i++)
         {
-            lastPos = _drawNodes[i];
+            drawnVertex = _drawNodes[i];
 
-            if (pos1 == lastPos)
+            if (firstVertex == drawnVertex)
             {
-                pos2 = i;
-                if (foundASecond(_validNodes, _drawNodes, pos2, vIsADonut, ref backwards))
+                drawIdx = i;
+                if (foundASecond(_validNodes, _drawNodes, drawIdx, vIsADonut, ref backwards))
                 {
                     foundStartPoint = true;
                     break;
@@ -205,20 +205,20 @@ public class ShapeValidator : MonoBehaviour
             return false;
         }
 
-        pos2 = getNextPos(pos2, _drawNodes, backwards, vIsADonut);
+        drawIdx = getNextPos(drawIdx, _drawNodes, backwards, vIsADonut);
 
         // check the last nodes
         for (int i = 2; i < _validNodes.Length; i++)
         {
-            pos2 = getNextPos(pos2, _drawNodes, backwards, vIsADonut);
+            drawIdx = getNextPos(drawIdx, _drawNodes, backwards, vIsADonut);
 
-            if (pos2 == -1 || pos2 >= _drawNodes.Length)
+            if (drawIdx == -1 || drawIdx >= _drawNodes.Length)
             {
                 return false;
             }
 
-            lastPos = _drawNodes[pos2];
-            if (lastPos != _validNodes[i])
+            drawnVertex = _drawNodes[drawIdx];
+            if (drawnVertex != _validNodes[i])
             {
                 return false;
             }

@@ -18,8 +18,8 @@ public class SpellMaker : MonoBehaviour
     {
         int _nBase = 6;
         int _numLines = 3;
-        int[] w2 = getSpell(_nBase, _numLines);
-        printArray(w2);
+        int[] spell = getSpell(_nBase, _numLines);
+        printArray(spell);
     }
 
     private bool isValidVertex(int _num, int[] _arr)
@@ -71,25 +71,25 @@ public class SpellMaker : MonoBehaviour
         int count = 0;
         int maxBucleEntrance = 100000;
         int num = 0;
-        int[] wArray = new int[_numLines + 1];
-        iniArray(wArray);
+        int[] spell = new int[_numLines + 1];
+        iniArray(spell);
 
         while (idx <= _numLines && count < maxBucleEntrance)
         {
             count++;
             num = Random.Range(1, _nBase + 1);
-            if (!isValidVertex(num, wArray))
+            if (!isValidVertex(num, spell))
             {
                 continue;
             }
 
-            wArray[idx] = num;
+            spell[idx] = num;
             idx++;
         }
 
-        printArray(wArray);
+        printArray(spell);
 
-        return wArray;
+        return spell;
     }
 
     void iniArray(int[] _arr)

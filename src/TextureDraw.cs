@@ -19,11 +19,11 @@ public class TextureDraw : MonoBehaviour
     public void testDraw()
     {
         int TextureSize = 48;
-        int ColorPoint = 20;
+        int LineCount = 20;
 
         Texture2D mTexture = new Texture2D(TextureSize, TextureSize);
 
-        for (int i = 0; i < ColorPoint; i++)
+        for (int i = 0; i < LineCount; i++)
         {
             DrawLine(mTexture,
                     UnityEngine.Random.Range(0, TextureSize),
