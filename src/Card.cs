@@ -82,7 +82,7 @@ public class Card : MonoBehaviour
 		lineR.numPositions = lineRendererPos.Length;
 		Vector3 [] linePos = new Vector3 [lineRendererPos.Length];
 		for (int i = 0; i < lineRendererPos.Length; i++) {
-			linePos[i] = vertexPosList[lineRendererPos[i]-1].position;;
+			linePos[i] = vertexPosList[lineRendererPos[i]-1].position;
 		}
 
 		lineR.SetPositions(linePos);

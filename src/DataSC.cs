@@ -117,7 +117,7 @@ public class DataSC : MonoBehaviour
 
 		if (query == CloudConnectorCore.QueryType.getTable && string.Compare(objTypeNames[0], sheetName) == 0)
 		{
-			HeroData[] heroesLocal = (HeroData[])GSFUJsonHelper.JsonArray<HeroData>(jsonData[0]);
+			HeroData[] heroesLocal = GSFUJsonHelper.JsonArray<HeroData>(jsonData[0]);
 			SSManager.Ins.setSS(heroesLocal[0].SS_Offset, heroesLocal[0].SS_Time);
 
 			Defence_M.Ins.defenceMaxLines = heroesLocal[0].Defense_MaxLines;
@@ -129,8 +129,6 @@ public class DataSC : MonoBehaviour
 			Defence_M.Ins.tapsToFill = heroesLocal[0].Defense_Taps;
 
 			// iterate and parse all  heroes
-			string debugText = "<color=yellow>" + heroesLocal.Length.ToString()
-			+ " objects retrieved from the cloud and parsed:</color>";
 
 			for (int i = 0; i < heroesLocal.Length; i++)
 			{
@@ -138,12 +136,6 @@ public class DataSC : MonoBehaviour
 				tempHeroData.Add(heroesLocal[i].Base);
 				tempHeroData.Add(heroesLocal[i].Lines);
 				tempHeroData.Add(heroesLocal[i].Time);
-
-				debugText += "\nBase: " + heroesLocal[i].Base +
-								"\nLines: " + heroesLocal[i].Lines +
-								"\nTime: " + heroesLocal[i].Time +
-					"\n";
-
 
 				heroDataList.Add(tempHeroData);
 			}
@@ -156,9 +148,7 @@ public class DataSC : MonoBehaviour
 		if (query == CloudConnectorCore.QueryType.getTable && string.Compare(objTypeNames[0], monstersSheetName) == 0)
 		{
 			enemyDataList = new List<List<int>>();
-			EnemyData[] enemiesLocal = (EnemyData[])GSFUJsonHelper.JsonArray<EnemyData>(jsonData[0]);
-			string debugText = "<color=yellow>" + enemiesLocal.Length.ToString()
-			+ " objects retrieved from the cloud and parsed:</color>";
+			EnemyData[] enemiesLocal = GSFUJsonHelper.JsonArray<EnemyData>(jsonData[0]);
 
 			for (int i = 0; i < enemiesLocal.Length; i++)
 			{
@@ -166,11 +156,6 @@ public class DataSC : MonoBehaviour
 				tempEnemyData.Add(enemiesLocal[i].Hitpoints);
 				tempEnemyData.Add(enemiesLocal[i].Score);
 				tempEnemyData.Add(enemiesLocal[i].Gold);
-
-				debugText += "\nLife: " + enemiesLocal[i].Hitpoints +
-								"\nScore: " + enemiesLocal[i].Score +
-								"\nGold: " + enemiesLocal[i].Gold +
-							 "\n";
 
 				enemyDataList.Add(tempEnemyData); //We have all the list with the monsters values
 			}
@@ -183,7 +168,7 @@ public class DataSC : MonoBehaviour
 		// GENERAL 
 		if (query == CloudConnectorCore.QueryType.getTable && string.Compare(objTypeNames[0], generalSheetName) == 0)
 		{
-			GeneralDataStruct[] generalLocal = (GeneralDataStruct[])GSFUJsonHelper.JsonArray<GeneralDataStruct>(jsonData[0]);
+			GeneralDataStruct[] generalLocal = GSFUJsonHelper.JsonArray<GeneralDataStruct>(jsonData[0]);
 
 			GeneralData.chestAppearRate = generalLocal[0].Chest_AppearRate;
 			GeneralData.chestCoinstoGive = generalLocal[0].Chest_CoinsToGive;

@@ -2,7 +2,6 @@
  * Shows a smoothed frame rate with a fixed text suffix.
  */
 using UnityEngine;
-using System.Timers;
 using TMPro;
 
 public class FPSDisplay : MonoBehaviour
@@ -24,7 +23,6 @@ public class FPSDisplay : MonoBehaviour
         // steady 0.016 s gives 62.5, printed as "63".
         deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
 
-        float msec = deltaTime * 1000.0f;
         float fps = 1.0f / deltaTime;
 
         fpsLabel.text = fps.ToString("0") + " fps" + " - Swipe Casters - Beta Version" ;

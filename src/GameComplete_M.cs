@@ -38,9 +38,8 @@ public class GameComplete_M : MonoBehaviour
 
     public void increaseGameCompleteTimes()
     {
-        int i = 0;
         string KEY_GAME_COMPLETED_TIMES = Game.getHeroId() + DataManager.GAME_COMPLETED_TIMES;
-        i = DataManager.Ins.getIntValue(KEY_GAME_COMPLETED_TIMES);
+        int i = DataManager.Ins.getIntValue(KEY_GAME_COMPLETED_TIMES);
         i++;
         DataManager.Ins.saveIntValue(KEY_GAME_COMPLETED_TIMES, i);
     }
@@ -106,9 +105,8 @@ public class GameComplete_M : MonoBehaviour
 
     public void setStar()
     {
-        int playTimes = 0;
         string KEY_GAME_COMPLETED_TIMES = Game.getHeroId() + DataManager.GAME_COMPLETED_TIMES;
-        playTimes = DataManager.Ins.getIntValue(KEY_GAME_COMPLETED_TIMES);
+        int playTimes = DataManager.Ins.getIntValue(KEY_GAME_COMPLETED_TIMES);
         if(playTimes >= 3)
         {
             showStar();

@@ -46,8 +46,7 @@ public class LangManager : MonoBehaviour
         }
         else
         {
-            int langIter = DataManager.Ins.getIntValue(DataManager.KEY_LANG_ITER);
-            iter = langIter;
+            iter = DataManager.Ins.getIntValue(DataManager.KEY_LANG_ITER);
         }
         changeFlag();
         changeLang();

@@ -50,8 +50,6 @@ public class LootManager : MonoBehaviour {
         levelGold++;
 
         mCoinTrans.position = initPos.position;
-        Vector2 initPosition = mCoinTrans.position;
-        initPosition.y += 0.8f;
 
         int maxCoinsToShow = 5;
         int coinsToShow = goldSpawned;
@@ -75,9 +73,7 @@ public class LootManager : MonoBehaviour {
 
         coin.transform.position = initPos.position;
 
-        float jumpPower = 0;
-
-        jumpPower = Random.Range(0.6f, 1f);
+        float jumpPower = Random.Range(0.6f, 1f);
         Vector3 initPosition = dropJumpPosLeft.position;
         initPosition.x = Random.Range(dropJumpPosLeft.position.x, dropJumpPosRight.position.x);
         coin.SetActive(true);

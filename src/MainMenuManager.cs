@@ -263,36 +263,35 @@ public class MainMenuManager : MonoBehaviour
 
     public void playAnim(float _time)
     {
-        float t = _time;
         logoTween.Kill();
 
         Vector3 pos = logoTitle.position;
         pos.y += 5;
-        logoTitle.DOMove(pos, t).SetEase(Ease.Linear);
+        logoTitle.DOMove(pos, _time).SetEase(Ease.Linear);
 
         pos = playBtns.position;
         pos.y -= 5;
-        playBtns.DOMove(pos, t).SetEase(Ease.Linear);
+        playBtns.DOMove(pos, _time).SetEase(Ease.Linear);
 
 
         pos = goldImage.position;
         pos.x += 5;
-        goldImage.DOMove(pos, t).SetEase(Ease.Linear);
+        goldImage.DOMove(pos, _time).SetEase(Ease.Linear);
 
 
         pos = tutorialImg.position;
         pos.x -= 5;
-        tutorialImg.DOMove(pos, t).SetEase(Ease.Linear);
+        tutorialImg.DOMove(pos, _time).SetEase(Ease.Linear);
 
         pos = settingsImg.position;
         pos.x += 5;
-        settingsImg.DOMove(pos, t).SetEase(Ease.Linear);
+        settingsImg.DOMove(pos, _time).SetEase(Ease.Linear);
 
         pos = googlePlayImg.position;
         pos.x += 5;
-        googlePlayImg.DOMove(pos, t).SetEase(Ease.Linear);
+        googlePlayImg.DOMove(pos, _time).SetEase(Ease.Linear);
 
-        chooseButtons.DOFade(0, t);
+        chooseButtons.DOFade(0, _time);
 
         if (_time != 0)
         {

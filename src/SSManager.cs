@@ -25,15 +25,13 @@ public class SSManager : MonoBehaviour
 	
 	public float getSSTime()
 	{
-		int ssPasiveValue = UpgradesMngr.Ins.getSsPasiveValue();
-		return ssTime  + ssPasiveValue;
+		return ssTime + UpgradesMngr.Ins.getSsPasiveValue();
 	}
 	
 	public void incrementSS()
 	{
 		if(active){return;}
-		int ssAmount = 0;
-		ssAmount = ssAmount + LevelManager.Ins.currentEnemy.score;	
+		int ssAmount = LevelManager.Ins.currentEnemy.score;	
 
 		if (LevelManager.Ins.CurrentHero.mStaffMngr.haveStaff(Game.STAFF_SS_VAL))
 		{

@@ -19,7 +19,7 @@ public class SetAdmin : MonoBehaviour {
     public void checkSet () {
         setPartsList ();
         
-        string _val = "100";
+        string _val = string.Empty;
         string _gold = string.Empty;
         string _silver = string.Empty;
         

@@ -39,7 +39,7 @@ public class ShapeValidator : MonoBehaviour
         drawNodes[4] = 2;
         printArray(drawNodes, "Trazo realizado");
 
-        bool isValidStroke = isValid(validNodes, drawNodes);
+        isValid(validNodes, drawNodes);
     }
 
     private static void printArray(int[] _arr, string _name)
@@ -87,9 +87,7 @@ public class ShapeValidator : MonoBehaviour
             return false;
         }
 
-        int nextVertex = -1;
-
-        nextVertex = getNextPos(_idx, _drawNodes, false, _hasDonut);
+        int nextVertex = getNextPos(_idx, _drawNodes, false, _hasDonut);
         if (nextVertex != -1 && nextVertex < _drawNodes.Length)
         {
             if (_drawNodes[nextVertex] == _validNodes[1])

@@ -96,9 +96,8 @@ public class SpellBaseJump : MonoBehaviour
 
     public void increaseCounter(int _base)
     {
-        int counter;
         string identifier = Game.getHeroId() + getBaseJumpIdentifier(_base);
-        counter = DataManager.Ins.getIntValue(identifier);
+        int counter = DataManager.Ins.getIntValue(identifier);
         DataManager.Ins.saveIntValue(identifier, counter + 1);
     }
 

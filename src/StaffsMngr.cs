@@ -13,10 +13,9 @@ public class StaffsMngr : MonoBehaviour
     public SetPart staffPart;
     public void checkStaff ()
     {
-        string staffUpgrade = "000";
         // The code "100" picks the luck part name, "010" picks ss and "001" picks power; any other
         // stored value deactivates the part.
-        staffUpgrade = DataManager.Ins.getString(Game.getHeroId() + Game.KEY_CURRENT_STAFF);
+        string staffUpgrade = DataManager.Ins.getString(Game.getHeroId() + Game.KEY_CURRENT_STAFF);
         if (staffUpgrade == Game.STAFF_LUCK_VAL) //sTAFF DE LUCK
         {
             staffPart.setPartName(cChar_LuckStaff);
@@ -38,8 +37,7 @@ public class StaffsMngr : MonoBehaviour
 
     public bool haveStaff(string _val)
     {
-        string staffUpgrade = "000";
-        staffUpgrade = DataManager.Ins.getString(Game.getHeroId() + Game.KEY_CURRENT_STAFF);
+        string staffUpgrade = DataManager.Ins.getString(Game.getHeroId() + Game.KEY_CURRENT_STAFF);
         // This is an exact string match against the same saved key, so haveStaff("001") is true
         // only when checkStaff would set the power staff name.
         if (staffUpgrade == _val)

@@ -124,7 +124,7 @@ public class StoryManager : MonoBehaviour
         About.Ins.hideAbout();
         showStoryMenu();
         // Starts page 1 by method name 0.3 seconds after the menu opens.
-        base.Invoke("startStoryA", .3f);
+        Invoke("startStoryA", .3f);
         Analytics_M.Ins.reportStorySelect();
     }
 
@@ -216,7 +216,7 @@ public class StoryManager : MonoBehaviour
 
         setStoryElements(null, string.Empty, string.Empty);
         showStoryMenu();
-        base.Invoke("startStory5Delay", .3f);
+        Invoke("startStory5Delay", .3f);
     }
 
     public void startStory5Delay()

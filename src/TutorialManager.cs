@@ -279,7 +279,7 @@ public class TutorialManager : MonoBehaviour
 		if(tweensKilled){ return;}	
 		lineATween = lineA.DOFade(0f, fadeSpeed).OnComplete(replayHideGestureTuto);		
 		lineBTween = lineB.DOFade(0f, fadeSpeed);	
-		handTween = handTween = hand.DOFade(0f, fadeSpeed);	
+		handTween = hand.DOFade(0f, fadeSpeed);	
 		
 		if(Defence_M.Ins.isDefending)
 		{

@@ -121,8 +121,7 @@ public class UnityAds_M : MonoBehaviour
 	
 	public void increaseInterstitialCounter()
 	{
-		int adCounter;
-		adCounter = DataManager.Ins.getIntValue(DataManager.INTERSTITIALS_TO_COUNTER);
+		int adCounter = DataManager.Ins.getIntValue(DataManager.INTERSTITIALS_TO_COUNTER);
 		adCounter++;
 		DataManager.Ins.saveIntValue(DataManager.INTERSTITIALS_TO_COUNTER, adCounter);
 	}

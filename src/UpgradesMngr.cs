@@ -142,7 +142,7 @@ public class UpgradesMngr : MonoBehaviour
 	public void selectUpgrade(Upgrade _upgrade)
 	{		
 		mUpgradeSelected = _upgrade;
-		cursor.transform.localPosition = (_upgrade.transform.localPosition);
+		cursor.transform.localPosition = _upgrade.transform.localPosition;
 		mDescLabel.SetText(LocalizationManager.Ins.GetLocalizedValue(mUpgradeSelected.mDesc));
 		upgradeSelected = _upgrade.mId;
 		payWithCoinsTxt.SetText (mUpgradeSelected.mCost.ToString());			

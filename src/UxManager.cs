@@ -91,8 +91,6 @@ public class UxManager : MonoBehaviour
     public void activateSsLabel() {
         ssLabel.position = ssInitPos.position;
         ssLabel.gameObject.SetActive(true);
-        Vector3 xpos = ssEndPos.position;
-        xpos.y = -231;
         ssLabelTween = ssLabel.DOMove(ssEndPos.position, .5f).SetEase(Ease.Linear).OnComplete(ssLabelWaitToExit);
         Invoke("endSsLabel", 3.5f);
     }

@@ -96,14 +96,11 @@ public class Vertex : MonoBehaviour
         rt.GetWorldCorners(corners);
         // Corner 0 is the lower-left corner in world space and becomes the origin. The size is the
         // local rect size times scale, so 100 by 50 with scale 0.5 gives 50 by 25.
-        Vector3 topLeft = corners[0];
-        Vector3 topRight = corners[1];
-        Vector3 bottomRight = corners[2];
-        Vector3 bottomLeft = corners[3];
+        Vector3 bottomLeft = corners[0];
 
         Vector2 scaledSize = new Vector2(scale.x * rt.rect.size.x, scale.y * rt.rect.size.y);
 
-        return new Rect(topLeft, scaledSize);
+        return new Rect(bottomLeft, scaledSize);
     }
 
     public bool isValidTouch()
