@@ -44,7 +44,7 @@ public class ResultScreen : MonoBehaviour {
 
     [Header("Share types")]
     private int c_shareType;
-    private int facebookType = 1, twitterType = 2, shareType = 3;
+    private const int facebookType = 1, twitterType = 2, shareType = 3;
 
     [Header("Water Mark")]
     public GameObject waterMark;
@@ -206,15 +206,15 @@ public class ResultScreen : MonoBehaviour {
 
         switch (c_shareType)
         {
-            case 1:
+            case facebookType:
                 shareStarted = true;
                 UM_ShareUtility.FacebookShare(_finalShareText, _text);
                 break;
-            case 2:
+            case twitterType:
                 shareStarted = true;
                 UM_ShareUtility.TwitterShare(_finalShareText, _text);
                 break;
-            case 3:
+            case shareType:
                 shareStarted = true;
                 UM_ShareUtility.ShareMedia("Hi", _finalShareText, _text);
                 break;
