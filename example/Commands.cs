@@ -140,8 +140,8 @@ public static class Commands
 			TMP_Text tmp = go.GetComponent<TMP_Text> ();
 			Text t = go.GetComponent<Text> ();
 			Slider s = go.GetComponent<Slider> ();
-			Image i = go.GetComponent<Image> ();
-			Sprite sprite = i == null || !i.enabled ? null : i.overrideSprite ?? i.sprite;
+			Image image = go.GetComponent<Image> ();
+			Sprite sprite = image == null || !image.enabled ? null : image.overrideSprite ?? image.sprite;
 			if (sprite != null && !string.IsNullOrEmpty (sprite.name))
 				text = "[" + sprite.name + "]";
 			else if (tmp != null)

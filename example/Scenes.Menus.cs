@@ -258,8 +258,8 @@ public static partial class Scenes
 		Btn ("RestoreCloseButton", restore.restoreMenu.transform, restore.hideRestoreMenu);
 
 		// ---- Shop: the carousel under its focus point, the item panel, the buy button
-		GameObject shopMenu = shop.unlockablesMenu = MPopup ("ShopMenu", BackKey.menusEnum.Unlockables);
-		Transform sm = shopMenu.transform;
+		shop.unlockablesMenu = MPopup ("ShopMenu", BackKey.menusEnum.Unlockables);
+		Transform sm = shop.unlockablesMenu.transform;
 		shop.blackFade = Add<Image> ("ShopFade", Canvas);
 		shop.blackFade.color = new Color (0f, 0f, 0f, 0f);
 		HorizontalScrollSnap snap = shop.horizontalScrollSnap = Add<HorizontalScrollSnap> ("ShopCarousel", sm);
@@ -276,7 +276,7 @@ public static partial class Scenes
 		shop.buttonEndPos = At ("ShopRayEnd", ray.transform, 540f, 900f).transform;
 
 		Transform items = snap.content;
-		Unlockable promoItem = MOffer ("ShopItemPromoPack", items, "PROMO_PACK", 9);
+		MOffer ("ShopItemPromoPack", items, "PROMO_PACK", 9);
 		Unlockable silverHat = MPart ("ShopItemSilverHat", items, "SILVER_HAT", 300, Unlockable.partTypeEnum.HAT, Unlockable.partIdEnum.SILVER_HAT, Game.SILVER_PART_VAL);
 		Unlockable silverRobe = MPart ("ShopItemSilverRobe", items, "SILVER_ROBE", 300, Unlockable.partTypeEnum.ROBE, Unlockable.partIdEnum.SILVER_ROB, Game.SILVER_PART_VAL);
 		Unlockable silverShirt = MPart ("ShopItemSilverShirt", items, "SILVER_SHIRT", 300, Unlockable.partTypeEnum.SHIRT, Unlockable.partIdEnum.SILVER_SHIRT, Game.SILVER_PART_VAL);
